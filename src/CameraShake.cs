@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Temporary camera jitter that removes itself once its duration has run out. The camera's position
+/// is left wherever the last jitter put it.
+/// </summary>
+public class CameraShake : MonoBehaviour
+{
+    private float duration;
+    private Vector3 originalPos;
+
+    void Start()
+    {
+        originalPos = transform.localPosition;
+        ResetDuration();
+    }
+
+    public void ResetDuration()
+    {
+        duration = GameSetting.CameraShakeDuration;
+    }
+    void Update()
+    {
+        if (duration > 0)
+        {
+            transform.localPosition = originalPos + Random.insideUnitSphere * GameSetting.CameraShakeAmount;
+            // CameraShakeFactor scales how fast the duration counts down, so a larger value gives
+            // a shorter shake.
+            duration -= Time.deltaTime * GameSetting.CameraShakeFactor;
+        }
+        else
+        {
+            Destroy(this);
+        }
+    }
+}

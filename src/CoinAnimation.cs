@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.Collections;
+using System;
+
+public class CoinAnimation : MonoBehaviour
+{
+    Action OnEnd;
+    public float Duration = 0.5f;
+    public float CircleRange = 100f;
+    public void Play(Vector3 startLocal, Vector3 endLocal, Action onEnd)
+    {
+        // Reseeds Unity's shared generator from time in hundredths of a second. Coins started
+        // within the same hundredth get the same offset.
+        UnityEngine.Random.InitState((int)(Time.realtimeSinceStartup * 100));
+        OnEnd = onEnd;
+        // Random start within CircleRange of the given point, so a burst of coins spreads out.
+        startLocal += (Vector3)UnityEngine.Random.insideUnitCircle * CircleRange;
+        startLocal.z = 0f;
+        endLocal.z = 0f;
+        this.transform.localPosition = startLocal;
+
+        StartCoroutine(_Motion(startLocal, endLocal));
+    }
+    IEnumerator _Motion(Vector3 start, Vector3 end)
+    {
+        float time = 0f;
+        yield return new WaitWhile(
+            () => {
+                transform.localPosition = Vector3.Lerp(start, end, time / Duration);
+                // Each check advances by the fixed timestep. With a 0.02 step and Duration 0.5 the
+                // flight takes 25 checks.
+                time += Time.fixedDeltaTime;
+                return time < Duration;
+            }
+        );
+
+        // The callback runs before the coin destroys its own GameObject.
+        if (OnEnd != null)
+        {
+            OnEnd();
+        }
+        GameObject.Destroy(this.gameObject);
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace UI.Localization
+{
+    public class LocalizationStore : MonoBehaviour
+    {
+        [SerializeField] private Text m_Text;
+
+        public string m_key;
+
+        private void Awake()
+        {
+        }
+
+        #region 编辑器使用
+
+        /// <summary>
+        /// Binds the Text on the same object when the component is added.
+        /// </summary>
+        private void Reset()
+        {
+            m_Text = gameObject.GetComponent<Text>();
+        }
+        #endregion
+    }
+
+}
