@@ -3,7 +3,6 @@ using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
 using TORVILOR;
-using SOLBEVAN;
 
 public class AdsManager : MonoBehaviour
 {
@@ -74,9 +73,9 @@ public class AdsManager : MonoBehaviour
         WJUtils.OnGetFreeRewardVideoClose += OnRewardAdsClose;
         WJUtils.onAdsClick += OnAdsClick;
 
-        if (GameSetting.AppPlatform != EAppPlatform.Normal)
+        if (GameSetting.AppPlatform != PlatformVersion.International)
         {
-            // Platforms other than Normal get a 20 second interstitial cooldown instead of 10.
+            // Platforms other than International get a 20 second interstitial cooldown instead of 10.
             ADS_CD_INSERT = 20;
         }
     }
@@ -124,7 +123,7 @@ public class AdsManager : MonoBehaviour
         return true;
     }
 
-    public static bool ShowRewardAds(ERewardVideoType type, System.Action onRewardStart, System.Action<bool> onRewardClose, System.Action onOpenMsg, System.Action onCoseMsg)
+    public static bool ShowRewardAds(ERewardVideoType type, System.Action onRewardStart, System.Action<bool> onRewardClose, System.Action onOpenMsg = null, System.Action onCoseMsg = null)
     {
         // Only one set of reward callbacks is kept at a time. A new request overwrites the
         // handlers of the previous one.

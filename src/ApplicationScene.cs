@@ -12,7 +12,7 @@ public class ApplicationScene : WJApplication
         // nothing.
         Debug.unityLogger.logEnabled = false;
 
-        if (GameSetting.AppPlatform == eAppPlatformType.Google)
+        if (GameSetting.AppPlatform == PlatformVersion.International)
         {
             // SetABInitVersion runs only while this stored flag is still 0.
             if (PlayerPrefs.GetInt("_MT_INSTALL", 0) == 0)

@@ -17,7 +17,7 @@ public class ButtonSoundEffect: MonoBehaviour
         gameObject.GetComponent<Button>().onClick.AddListener(() =>
             {
                 // Plays nothing while the voice setting is off.
-                if (!Voice.GetVoice())
+                if (WJSound2D.MuteSoundEffect)
                     return;
                 if (type == ButtonType.Nomal)
                 {

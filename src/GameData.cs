@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using TORVILOR;
-using SOLBEVAN;
-using SOLBEVAN.Facebook;
 using System.Text;
 
 public class GameData
@@ -135,7 +133,7 @@ public class GameData
         return PlayerPrefs.GetInt(KEY_DATA_VERSION, 0);
     }
 
-    public static void SetCoin(int num, Vector3? startPos, bool isAdd = true)
+    public static void SetCoin(int num, Vector3? startPos = null, bool isAdd = true)
     {
         // With isAdd, num is a delta and may be negative. Without it, num replaces the balance.
         // Nothing keeps the result from going below zero.

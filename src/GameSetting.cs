@@ -22,6 +22,12 @@ public class GameSetting : ScriptableObject
 {
     private static GameSetting _Instance;
 
+    public enum Layer
+    {
+        Default = 0,
+        Domino = 8,
+    }
+
     [SerializeField]
     Shader m_TransparentShader;
 
@@ -87,6 +93,14 @@ public class GameSetting : ScriptableObject
         get
         {
             return Instance.m_TransparentShader;
+        }
+    }
+
+    public static PlatformVersion PlatformVersion
+    {
+        get
+        {
+            return Instance.m_PlatformVersion;
         }
     }
 

@@ -241,11 +241,13 @@ public class IapManager : MonoBehaviour
     public static void InAppPurchase(string sku)
     {
         restoreAction = false;
+        WJUtils.InAppPurchase(sku);
     }
 
     public static void InAppRestore()
     {
         restoreAction = true;
+        WJUtils.InAppRestore();
     }
 
     public static void OnReceiptValidataionResult(bool result, string param)

@@ -112,7 +112,7 @@ public static class TUtility
         return deviceType == "iPhoneX" || deviceType == "iPhoneXS" || deviceType == "iPhoneXSMax" || deviceType == "iPhoneXR" || deviceType == "iPhone11" || deviceType == "iPhone11Pro" || deviceType == "iPhone11ProMax";
     }
 
-    public static ParticleSystem CreatParticle(string pName, Transform parent)
+    public static ParticleSystem CreatParticle(string pName, Transform parent = null)
     {
         var particle = GameObject.Instantiate(Resources.Load<ParticleSystem>("Particles/" + pName), parent);
         // Destroys the instance after one main duration of the system.

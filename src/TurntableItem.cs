@@ -1,4 +1,3 @@
-using EnumCollect;
 using UnityEngine;
 using UnityEngine.UI;
 

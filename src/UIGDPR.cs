@@ -19,6 +19,20 @@ public class UIGDPR : UIWindowBase
    bool _bAllowAds;
    int m_StartPage;
 
+   /// <summary>
+   /// Where the window is opened from; each stands for the page it starts on.
+   /// </summary>
+   public enum eSource
+   {
+      Start = 0,
+      Setting = 2,
+   }
+
+   public void Open(eSource source)
+   {
+      Open((int)source);
+   }
+
    public void Open(int page)
    {
       // Freezes the game until CloseTrue restores timeScale to 1.

@@ -68,7 +68,7 @@ public class UIGameOver : UIWindowBase
         Debug.Log("===Open GameOver UI");
         b_IsWin = win;
         // Whether an interstitial was shown is recorded for this result.
-        b_IsShowAds = AdsManager.ShowInsertAds(win ? AdsManager.EInserType.LevelWin : AdsManager.EInserType.LevelFail);
+        b_IsShowAds = AdsManager.ShowInsertAds(win ? AdsManager.EInserType.GameSuccess : AdsManager.EInserType.GameFail);
 
         PlayerInfoItem info = UIManager.CreatPlayerInfoItem(Root_PlayerInfo);
         info.Init(UIShop.GotoIAPSource.None);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Tutorial;
 
 /// <summary>
 /// In-level HUD; subscribes to GameManager level events in Open and unsubscribes in Close, so each

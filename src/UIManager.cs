@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Facebook.Unity;
-using NUI;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -85,7 +84,7 @@ public class UIManager : MonoBehaviour
 
     private void Start()
     {
-
+        Co_WaitSendLoing = StartCoroutine(WaitSendLoginEventTracking());
     }
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)

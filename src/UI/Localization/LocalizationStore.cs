@@ -11,6 +11,7 @@ namespace UI.Localization
 
         private void Awake()
         {
+            m_Text.text = IapManager.GetSkuInfo(StoreTemplate.Tem(m_key).IapId).fullPrice;
         }
 
         #region 编辑器使用

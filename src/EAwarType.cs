@@ -1,0 +1,8 @@
+/// <summary>
+/// What an award gives.
+/// </summary>
+public enum EAwarType
+{
+    Coin,
+    Skin,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The package the game is built as (GameSetting.AppPlatform).
+/// </summary>
+public enum PlatformVersion
+{
+    International,
+    ChineseAndroid,
+    ChineseAudit,
+}

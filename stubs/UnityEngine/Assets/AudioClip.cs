@@ -1,0 +1,8 @@
+// Part of the Unity engine stand-in: AudioClip, a named placeholder sound.
+namespace UnityEngine
+{
+    public class AudioClip : Object
+    {
+        public float length = 1f;
+    }
+}

@@ -1,0 +1,9 @@
+// Part of the Unity engine stand-in: Sprite, a named placeholder image.
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+        public Texture2D texture;
+        public Rect rect = new Rect(0f, 0f, 100f, 100f);
+    }
+}

@@ -1,0 +1,35 @@
+// Part of the Unity engine stand-in: the 2D rectangle value type.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Rect : IEquatable<Rect>
+    {
+        public float x;
+        public float y;
+        public float width;
+        public float height;
+
+        public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+        public Rect(Vector2 position, Vector2 size) { x = position.x; y = position.y; width = size.x; height = size.y; }
+
+        [Newtonsoft.Json.JsonIgnore] public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
+        [Newtonsoft.Json.JsonIgnore] public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
+        [Newtonsoft.Json.JsonIgnore] public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
+        [Newtonsoft.Json.JsonIgnore] public float xMin { get { return x; } }
+        [Newtonsoft.Json.JsonIgnore] public float yMin { get { return y; } }
+        [Newtonsoft.Json.JsonIgnore] public float xMax { get { return x + width; } }
+        [Newtonsoft.Json.JsonIgnore] public float yMax { get { return y + height; } }
+
+        public static bool operator ==(Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }
+        public static bool operator !=(Rect a, Rect b) { return !(a == b); }
+        public bool Equals(Rect other) { return this == other; }
+        public override bool Equals(object other) { return other is Rect && this == (Rect)other; }
+        public override int GetHashCode() { return x.GetHashCode() ^ (width.GetHashCode() << 2) ^ (y.GetHashCode() >> 2) ^ (height.GetHashCode() >> 1); }
+        public override string ToString()
+        {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height);
+        }
+    }
+}
