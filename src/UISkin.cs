@@ -80,15 +80,13 @@ public class UISkin : UIWindowBase
                 List_SkinPage.Add(page);
                 List_PagePoint.Add(GameObject.Instantiate<Image>(Obj_PagePoint, Root_PagePoint));
             }
-            // This uses realPageIndex after the increment, so a match on the first active page
-            // gives 1, not 0, and the centered page may be one past the skin's page.
-            if (defaultPageIndex < 0)
+            if (defaultPageIndex < 0 && page.gameObject.activeSelf)
             {
                 foreach (SkinConfig item2 in SkinSetting.Instance.pages[i].skins)
                 {
                     if (item2.Key == GameData.GetSkinUse())
                     {
-                        defaultPageIndex = realPageIndex;
+                        defaultPageIndex = realPageIndex - 1;
                         break;
                     }
                 }

@@ -1,5 +1,7 @@
 // Stand-in for the company SDK (WJUtils): the store (billing) requests and their native answers.
 using System;
+using System.Collections.Generic;
+using System.Text;
 using UnityEngine;
 
 public static partial class WJUtils
@@ -36,14 +38,30 @@ public static partial class WJUtils
 
     /// <summary>
     /// Asks the store to restore purchases. Prints "[store] restore unpaid|paid". On the next frame
-    /// answers "12900##@##&lt;code&gt;##@##" (400: nothing restored; 0 while AnswerPaidForTests is set).
+    /// answers "12900##@##&lt;code&gt;##@##" (400: nothing restored; 0 while AnswerPaidForTests is set, after
+    /// replaying "12110##@##0##@##&lt;sku&gt;" for each non-consumable (productType 2) of store/productInfo.plist).
     /// </summary>
     public static void InAppRestore()
     {
         bool paid = SdkStandIn.AnswerPaidForTests;
         SdkOut.Print("store", "restore", paid ? "paid" : "unpaid");
         int code = paid ? ResultSuccess : ResultOther;
-        SdkRunner.OnNextFrames(() => SendToIapManager(RestoreFinished + Separator + code + Separator));
+        SdkRunner.OnNextFrames(() =>
+        {
+            if (paid)
+            {
+                string plist = ReadStreamingAssetsFileAllText("store/productInfo.plist");
+                foreach (object item in (List<object>)PlistCS.Plist.readPlist(Encoding.UTF8.GetBytes(plist)))
+                {
+                    Dictionary<string, object> product = (Dictionary<string, object>)item;
+                    if ((string)product["productType"] == "2")
+                    {
+                        SendToIapManager(PurchaseFinished + Separator + ResultSuccess + Separator + product["productID"]);
+                    }
+                }
+            }
+            SendToIapManager(RestoreFinished + Separator + code + Separator);
+        });
     }
 
     static void SendToIapManager(string message)
