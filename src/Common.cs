@@ -9,7 +9,6 @@ public static class Common
     public enum AdsPosition
     {
         Bottom,
-        Top,
     }
 
     #region Package

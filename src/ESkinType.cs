@@ -1,6 +1,6 @@
 /// <summary>
 /// How a skin is had: free skins are always owned, coin skins are bought in the skin window, the
-/// others come from key chests, the gift bundle, the daily reward or the turntable.
+/// others come from key chests or the gift bundle.
 /// </summary>
 public enum ESkinType
 {
@@ -8,6 +8,4 @@ public enum ESkinType
     Coin,
     Key,
     Gift,
-    Login,
-    Turntable,
 }

@@ -324,8 +324,6 @@ public class GameManager : PBase
     {
         // The theme in use is placed on the current level, replacing the one shown before.
         ThemeConfig config = ThemeSetting.Instance.GetConfig(GameData.GetThemeUse());
-        if (config == null)
-            config = ThemeSetting.Instance.DefaultTheme;
         if (m_NowTheme != null)
             Destroy(m_NowTheme);
         m_NowTheme = Instantiate(config.Prefab, m_NowLevel.transform);

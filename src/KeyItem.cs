@@ -14,14 +14,14 @@ public class KeyItem : MonoBehaviour
     public Text Label_Value;
     public Animation m_Animation;
 
-    public bool IsOpen { get; private set; }
+    private bool b_IsOpen;
 
     /// <summary>
     /// The closed chest pops in after the delay.
     /// </summary>
     public void Init(float delay)
     {
-        IsOpen = false;
+        b_IsOpen = false;
         Root_Award.SetActive(false);
         Root_Chest.SetActive(false);
         Invoke("ShowChest", delay);
@@ -36,9 +36,9 @@ public class KeyItem : MonoBehaviour
 
     public void ButtonEvent_Open()
     {
-        if (IsOpen || UIKey.Instance.NowKeyCount <= 0)
+        if (b_IsOpen || UIKey.Instance.NowKeyCount <= 0)
             return;
-        IsOpen = true;
+        b_IsOpen = true;
         UIKey.Instance.StartCoroutine(UIKey.Instance.OpenChest(this));
         Common.PlaySoundEffect("Common:button");
         TUtility.Vibrate();

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Text;
 
@@ -22,30 +21,6 @@ public class MessageTemplate
     #endregion Protected Fields
 
     #region Public Methods
-
-    public static List<MessageTemplate> Lis(params object[] keys)
-    {
-        Dic();
-
-        string key = string.Empty;
-
-        foreach (var item in keys)
-        {
-            key += item.ToString() + ":";
-        }
-
-        List<MessageTemplate> res = new List<MessageTemplate>();
-
-        foreach (var item in msData)
-        {
-            if ((item.Key.ToString() + ":").StartsWith(key))
-            {
-                res.Add(item.Value);
-            }
-        }
-
-        return res;
-    }
 
     public static Dictionary<string, MessageTemplate> Dic()
     {

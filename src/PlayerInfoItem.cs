@@ -80,8 +80,6 @@ public class PlayerInfoItem : MonoBehaviour
 
     public void ButtonEvent_Add()
     {
-        if (m_IAPSource == UIShop.GotoIAPSource.None)
-            return;
         UIShop.GotoIAPSource source = m_IAPSource;
         // The window holding this counter must not reopen anything when it closes; the shop's
         // close leads to the main menu instead.

@@ -20,9 +20,6 @@ public class SkinPage : MonoBehaviour
         Obj_Item.gameObject.SetActive(false);
         for (int i = 0; i < m_Config.skins.Length; i++)
         {
-            // Empty slots of the page table are skipped.
-            if (m_Config.skins[i] == null)
-                continue;
             SkinItem item = Instantiate(Obj_Item, Root_Grid);
             item.gameObject.SetActive(true);
             item.Init(m_Config.skins[i]);

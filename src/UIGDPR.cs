@@ -24,7 +24,6 @@ public class UIGDPR : UIWindowBase
    /// </summary>
    public enum eSource
    {
-      Start = 0,
       Setting = 2,
    }
 

@@ -152,17 +152,10 @@ public class UITurntable : UIWindowBase
         RenveVanHelper.Track("turntable", 2, m_TurnCount, m_GetTotalDiamond, m_GetSkin);
     }
 
-    public override void Close()
-    {
-        base.Close();
-    }
-
     #region Button Event
 
     public void ButtonEvent_Turn()
     {
-        if (!b_CanTurn || b_IsTurning)
-            return;
         StartCoroutine(Turn());
         Common.PlaySoundEffect("Common:button");
         TUtility.Vibrate(1);

@@ -4,34 +4,25 @@ using UnityEngine;
 /// <summary>Plays sound effects and the background music; the mute flags persist in PlayerPrefs (1 = muted).</summary>
 public static class WJSound2D
 {
-    const string MuteSoundEffectKey = "isSound2DMuteSoundEffect";
-    const string MuteBackgroundKey = "isSound2DMuteBackground";
-
     /// <summary>Sound effects muted (PlayerPrefs "isSound2DMuteSoundEffect"). Setting prints "[sound] mute effect 1|0".</summary>
     public static bool MuteSoundEffect
     {
-        get { return PlayerPrefs.GetInt(MuteSoundEffectKey, 0) == 1; }
-        set
-        {
-            PlayerPrefs.SetInt(MuteSoundEffectKey, value ? 1 : 0);
-            PlayerPrefs.Save();
-            SdkOut.Print("sound", "mute", "effect", value ? 1 : 0);
-        }
+        get { return PlayerPrefs.GetInt("isSound2DMuteSoundEffect", 0) == 1; }
+        set { SetMute("isSound2DMuteSoundEffect", "effect", value); }
     }
 
-    /// <summary>
-    /// Background music muted (PlayerPrefs "isSound2DMuteBackground"). Setting prints
-    /// "[sound] mute background 1|0".
-    /// </summary>
+    /// <summary>Background music muted (PlayerPrefs "isSound2DMuteBackground"). Setting prints "[sound] mute background 1|0".</summary>
     public static bool MuteBackground
     {
-        get { return PlayerPrefs.GetInt(MuteBackgroundKey, 0) == 1; }
-        set
-        {
-            PlayerPrefs.SetInt(MuteBackgroundKey, value ? 1 : 0);
-            PlayerPrefs.Save();
-            SdkOut.Print("sound", "mute", "background", value ? 1 : 0);
-        }
+        get { return PlayerPrefs.GetInt("isSound2DMuteBackground", 0) == 1; }
+        set { SetMute("isSound2DMuteBackground", "background", value); }
+    }
+
+    static void SetMute(string key, string what, bool muted)
+    {
+        PlayerPrefs.SetInt(key, muted ? 1 : 0);
+        PlayerPrefs.Save();
+        SdkOut.Print("sound", "mute", what, muted ? 1 : 0);
     }
 
     /// <summary>Plays an effect clip by name. Prints "[sound] effect &lt;name&gt;" unless effects are muted.</summary>

@@ -9,12 +9,10 @@ namespace DG.Tweening
     public abstract class Tween
     {
         internal bool active = true;
-        internal bool isComplete;
         internal TweenCallback onComplete;
 
         internal void Complete()
         {
-            isComplete = true;
             active = false;
             if (onComplete != null)
             {
@@ -34,7 +32,7 @@ namespace DG.Tweening
 
             public override bool keepWaiting
             {
-                get { return tween.active && !tween.isComplete; }
+                get { return tween.active; }
             }
         }
     }

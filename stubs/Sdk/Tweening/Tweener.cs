@@ -28,10 +28,6 @@ namespace DG.Tweening
         /// <summary>One frame; a tween whose target was destroyed is killed without completing.</summary>
         internal void Step(float deltaTime)
         {
-            if (!active)
-            {
-                return;
-            }
             if (target == null)
             {
                 active = false;

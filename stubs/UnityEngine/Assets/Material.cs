@@ -10,7 +10,6 @@ namespace UnityEngine
         Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 
         public Material() { }
-        public Material(Shader shader) { this.shader = shader; }
 
         public Material(Material source)
         {
@@ -29,12 +28,6 @@ namespace UnityEngine
         }
 
         public void SetColor(string name, Color value) { m_Colors[name] = value; }
-
-        public float GetFloat(string name)
-        {
-            float f;
-            return m_Floats.TryGetValue(name, out f) ? f : 0f;
-        }
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
     }

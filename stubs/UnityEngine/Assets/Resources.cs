@@ -13,7 +13,7 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
-        static readonly Type[] s_ArtTypes = { typeof(Sprite), typeof(Texture), typeof(AudioClip), typeof(Shader), typeof(Material), typeof(AnimationClip), typeof(SpriteAtlas) };
+        static readonly Type[] s_ArtTypes = { typeof(Sprite), typeof(Texture2D), typeof(AudioClip), typeof(Shader), typeof(Material), typeof(AnimationClip), typeof(SpriteAtlas) };
 
         static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Assets", "Resources"); } }
 
@@ -23,6 +23,9 @@ namespace UnityEngine
         public static Object Load(string path, Type systemTypeInstance)
         {
             Type type = systemTypeInstance ?? typeof(Object);
+            string key = path + "|" + type.FullName;
+            Object o;
+            if (s_Cache.TryGetValue(key, out o)) return o;
             Object data = LoadData(path);
             if (data != null)
             {
@@ -31,11 +34,11 @@ namespace UnityEngine
                 if ((object)go != null && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
                 return null;
             }
-            foreach (Type art in s_ArtTypes)
-                if (art.IsAssignableFrom(type)) return Placeholder(path, type);
-            if (typeof(Component).IsAssignableFrom(type) && path.StartsWith("Particles/", StringComparison.Ordinal))
-                return ParticleTemplate(path, type);
-            return null;
+            if (Array.Exists(s_ArtTypes, art => art.IsAssignableFrom(type))) o = Placeholder(path, type);
+            else if (typeof(Component).IsAssignableFrom(type) && path.StartsWith("Particles/", StringComparison.Ordinal))
+                o = ParticleTemplate(path, type);
+            if (o != null) s_Cache[key] = o;
+            return o;
         }
 
         public static void UnloadAsset(Object assetToUnload)
@@ -50,50 +53,20 @@ namespace UnityEngine
 
         static Object Placeholder(string path, Type type)
         {
-            string key = path + "|" + type.FullName;
-            Object o;
-            if (s_Cache.TryGetValue(key, out o)) return o;
-            if (type == typeof(Texture)) type = typeof(Texture2D);
-            o = (Object)Activator.CreateInstance(type, true);
+            Object o = (Object)Activator.CreateInstance(type, true);
             o.name = path;
             Texture2D tex = o as Texture2D;
             string png = Path.Combine(Root, path + ".png");
             if (tex != null && File.Exists(png)) tex.LoadImage(File.ReadAllBytes(png));
-            s_Cache[key] = o;
             return o;
         }
 
-        // A particle effect that is not there: a template object holding the component, lasting 1 s.
+        // A particle effect that is not there: a template object holding the component (ParticleSystem lasts 1 s).
         static Object ParticleTemplate(string path, Type type)
         {
-            string key = path + "|" + type.FullName;
-            Object o;
-            if (s_Cache.TryGetValue(key, out o)) return o;
             Runtime.BuildingAssets++;
-            try
-            {
-                GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
-                Component c = go.AddComponent(type);
-                SetDuration(c, 1f);
-                s_Cache[key] = c;
-                return c;
-            }
+            try { return new GameObject(FileName(path)).AddComponent(type); }
             finally { Runtime.BuildingAssets--; }
-        }
-
-        static void SetDuration(Component c, float seconds)
-        {
-            PropertyInfo main = c.GetType().GetProperty("main", BindingFlags.Instance | BindingFlags.Public);
-            object module = main != null ? main.GetValue(c) : null;
-            if (module == null) return;
-            PropertyInfo p = module.GetType().GetProperty("duration", BindingFlags.Instance | BindingFlags.Public);
-            if (p != null && p.CanWrite) p.SetValue(module, seconds);
-            else
-            {
-                FieldInfo f = module.GetType().GetField("duration", BindingFlags.Instance | BindingFlags.Public);
-                if (f != null) f.SetValue(module, seconds);
-            }
-            if (main.CanWrite) main.SetValue(c, module);
         }
 
         // ---- data files ----
@@ -165,27 +138,20 @@ namespace UnityEngine
             if (n["tag"] != null) go.tag = (string)n["tag"];
             if (n["active"] != null) go.m_ActiveSelf = (bool)n["active"];
 
-            JArray comps = n["components"] as JArray ?? new JArray();
-            List<Type> types = new List<Type>();
-            bool rect = parent is RectTransform;
-            foreach (JToken c in comps)
-            {
-                Type t = ResolveType((string)c["type"], typeof(Component), ctx);
-                types.Add(t);
-                if (t == typeof(RectTransform) || GameObject.NeedsRectTransform(t)) rect = true;
-            }
-            if (rect) go.UseRectTransform();
+            if (parent is RectTransform) go.UseRectTransform();   // under a UI object, as in Unity
             if (parent != null) go.transform.SetParentRaw(parent);
             if (n["position"] != null) go.transform.localPosition = (Vector3)ConvertValue(n["position"], typeof(Vector3), ctx);
             if (n["euler"] != null) go.transform.localEulerAngles = (Vector3)ConvertValue(n["euler"], typeof(Vector3), ctx);
             if (n["scale"] != null) go.transform.localScale = (Vector3)ConvertValue(n["scale"], typeof(Vector3), ctx);
 
+            // A listed component that AddComponent already made (RequireComponent) is taken, not added twice.
             List<Component> claimed = new List<Component>();
-            for (int i = 0; i < types.Count; i++)
+            foreach (JToken comp in n["components"] as JArray ?? new JArray())
             {
-                Type t = types[i];
+                Type t = ResolveType((string)comp["type"], typeof(Component), ctx);
                 Component c = null;
-                if (t == typeof(Transform) || t == typeof(RectTransform)) c = go.transform;
+                if (t == typeof(RectTransform)) c = go.UseRectTransform();
+                else if (t == typeof(Transform)) c = go.transform;
                 else
                 {
                     foreach (Component existing in go.m_Components)
@@ -193,7 +159,7 @@ namespace UnityEngine
                     if (c == null) c = go.AddComponent(t);
                 }
                 claimed.Add(c);
-                JObject fields = comps[i]["fields"] as JObject;
+                JObject fields = comp["fields"] as JObject;
                 if (fields != null) pending.Add(new KeyValuePair<object, JObject>(c, fields));
             }
 
@@ -213,36 +179,24 @@ namespace UnityEngine
             foreach (KeyValuePair<string, JToken> p in fields)
             {
                 FieldInfo f = Serialization.FindSerializedField(t, p.Key);
-                if (f != null)
+                PropertyInfo prop = f == null ? FindProperty(t, p.Key) : null;
+                Type memberType = f != null ? f.FieldType : prop != null ? prop.PropertyType : null;
+                if (memberType != null && typeof(UnityEventBase).IsAssignableFrom(memberType))
                 {
-                    if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
+                    // The existing instance (made if null) takes the persistent calls.
+                    UnityEventBase ev = (UnityEventBase)(f != null ? f.GetValue(target) : prop.GetValue(target));
+                    if (ev == null)
                     {
-                        UnityEventBase ev = (UnityEventBase)f.GetValue(target) ?? (UnityEventBase)Activator.CreateInstance(f.FieldType, true);
-                        FillEvent(ev, p.Value, ctx);
-                        f.SetValue(target, ev);
+                        ev = (UnityEventBase)Activator.CreateInstance(memberType, true);
+                        if (f != null) f.SetValue(target, ev);
+                        else if (prop.CanWrite) prop.SetValue(target, ev);
+                        else throw Error(ctx, t.Name + "." + p.Key + " is null and cannot be set");
                     }
-                    else f.SetValue(target, ConvertValue(p.Value, f.FieldType, ctx));
-                    continue;
-                }
-                PropertyInfo prop = FindProperty(t, p.Key);
-                if (prop != null && typeof(UnityEventBase).IsAssignableFrom(prop.PropertyType))
-                {
-                    UnityEventBase ev = (UnityEventBase)prop.GetValue(target);
-                    if (ev == null && prop.CanWrite)
-                    {
-                        ev = (UnityEventBase)Activator.CreateInstance(prop.PropertyType, true);
-                        prop.SetValue(target, ev);
-                    }
-                    if (ev == null) throw Error(ctx, t.Name + "." + p.Key + " is null and cannot be set");
                     FillEvent(ev, p.Value, ctx);
-                    continue;
                 }
-                if (prop != null && prop.SetMethod != null && prop.SetMethod.IsPublic)
-                {
-                    prop.SetValue(target, ConvertValue(p.Value, prop.PropertyType, ctx));
-                    continue;
-                }
-                throw Error(ctx, t.Name + " has no serialized field or settable property '" + p.Key + "'");
+                else if (f != null) f.SetValue(target, ConvertValue(p.Value, f.FieldType, ctx));
+                else if (prop != null && prop.SetMethod != null && prop.SetMethod.IsPublic) prop.SetValue(target, ConvertValue(p.Value, prop.PropertyType, ctx));
+                else throw Error(ctx, t.Name + " has no serialized field or settable property '" + p.Key + "'");
             }
         }
 
@@ -292,19 +246,12 @@ namespace UnityEngine
                 if (tok is JObject) return Inline((JObject)tok, type, ctx);
                 throw Error(ctx, "a " + type.Name + " reference is \"#path\", \"@path\" or an inline object");
             }
-            if (typeof(UnityEventBase).IsAssignableFrom(type))
-            {
-                UnityEventBase ev = (UnityEventBase)Activator.CreateInstance(type, true);
-                FillEvent(ev, tok, ctx);
-                return ev;
-            }
             if (type.IsEnum)
             {
                 if (tok.Type == JTokenType.String) return Enum.Parse(type, ((string)tok).Replace('|', ','), true);
                 return Enum.ToObject(type, (long)tok);
             }
             if (type == typeof(string)) return tok.Type == JTokenType.String ? (string)tok : tok.ToString(Formatting.None);
-            if (type.IsPrimitive) return tok.ToObject(type);
             if (type.IsArray)
             {
                 JArray arr = AsArray(tok, ctx);
@@ -318,26 +265,6 @@ namespace UnityEngine
                 System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(type);
                 foreach (JToken e in arr) list.Add(ConvertValue(e, type.GetGenericArguments()[0], ctx));
                 return list;
-            }
-            if (type == typeof(Color) && tok.Type == JTokenType.String)
-            {
-                // "#RRGGBB" or "#RRGGBBAA"
-                string hex = ((string)tok).TrimStart('#');
-                uint v;
-                if ((hex.Length != 6 && hex.Length != 8) || !uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out v))
-                    throw Error(ctx, "bad colour " + tok);
-                if (hex.Length == 6) v = (v << 8) | 0xFF;
-                return new Color(((v >> 24) & 0xFF) / 255f, ((v >> 16) & 0xFF) / 255f, ((v >> 8) & 0xFF) / 255f, (v & 0xFF) / 255f);
-            }
-            if (tok is JArray && type.IsValueType)
-            {
-                // [x, y, z] for vectors, [r, g, b(, a)] for colours.
-                object box = Activator.CreateInstance(type);
-                List<FieldInfo> fs = Serialization.AllFields(type);
-                JArray arr = (JArray)tok;
-                for (int i = 0; i < arr.Count && i < fs.Count; i++) fs[i].SetValue(box, ConvertValue(arr[i], fs[i].FieldType, ctx));
-                if (type == typeof(Color) && arr.Count == 3) { Color c = (Color)box; c.a = 1f; box = c; }
-                return box;
             }
             if (tok is JObject)
             {

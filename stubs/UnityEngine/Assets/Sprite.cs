@@ -3,7 +3,6 @@ namespace UnityEngine
 {
     public class Sprite : Object
     {
-        public Texture2D texture;
         public Rect rect = new Rect(0f, 0f, 100f, 100f);
     }
 }

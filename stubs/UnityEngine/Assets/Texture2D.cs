@@ -5,8 +5,6 @@ namespace UnityEngine
 {
     public class Texture : Object
     {
-        public int width = 1;
-        public int height = 1;
     }
 
     public class Texture2D : Texture
@@ -17,16 +15,10 @@ namespace UnityEngine
 
         byte[] m_Png;
 
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-
         public bool LoadImage(byte[] data)
         {
-            if (data == null || data.Length < 24) return false;
+            if (data == null || data.Length == 0) return false;
             m_Png = (byte[])data.Clone();
-            // PNG header: width and height are big-endian at bytes 16 and 20.
-            width = (data[16] << 24) | (data[17] << 16) | (data[18] << 8) | data[19];
-            height = (data[20] << 24) | (data[21] << 16) | (data[22] << 8) | data[23];
             return true;
         }
 

@@ -24,12 +24,6 @@ namespace UnityEngine.Events
     {
         internal readonly List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
 
-        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
-        public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].Method; }
-        public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].Target; }
-
-        public abstract void RemoveAllListeners();
-
         internal void AddPersistentCall(Object target, string method, object argument, bool hasArgument)
         {
             m_PersistentCalls.Add(new PersistentCall { Target = target, Method = method, Argument = argument, HasArgument = hasArgument });
@@ -53,24 +47,6 @@ namespace UnityEngine.Events
             return copy;
         }
 
-        const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-
-        internal static MethodInfo FindMethod(Type type, string name, int preferredParams)
-        {
-            MethodInfo other = null;
-            for (Type t = type; t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
-            {
-                foreach (MethodInfo m in t.GetMethods(Flags | BindingFlags.DeclaredOnly))
-                {
-                    if (m.Name != name || m.IsGenericMethodDefinition) continue;
-                    int n = m.GetParameters().Length;
-                    if (n == preferredParams) return m;
-                    if (n <= 1 && other == null) other = m;
-                }
-            }
-            return other;
-        }
-
         // The object and method a persistent call reaches, or null.
         internal static object ResolveReceiver(Object target, string method, int preferredParams, out MethodInfo found)
         {
@@ -78,15 +54,14 @@ namespace UnityEngine.Events
             GameObject go = target as GameObject;
             if ((object)go != null)
             {
-                foreach (Component c in go.m_Components.ToArray())
+                foreach (Component c in go.m_Components)
                 {
-                    found = FindMethod(c.GetType(), method, preferredParams);
+                    found = Messages.Find(c.GetType(), method, preferredParams);
                     if (found != null) return c;
                 }
-                found = FindMethod(typeof(GameObject), method, preferredParams);
-                return found != null ? go : null;
+                return null;
             }
-            found = FindMethod(target.GetType(), method, preferredParams);
+            found = Messages.Find(target.GetType(), method, preferredParams);
             return found != null ? target : null;
         }
 
@@ -96,13 +71,6 @@ namespace UnityEngine.Events
             if (type.IsInstanceOfType(value)) return value;
             GameObject go = value as GameObject;
             if ((object)go != null && typeof(Component).IsAssignableFrom(type)) return go.GetComponent(type);
-            Component comp = value as Component;
-            if ((object)comp != null && type == typeof(GameObject)) return comp.gameObject;
-            if (type.IsEnum)
-            {
-                string s = value as string;
-                return s != null ? Enum.Parse(type, s, true) : Enum.ToObject(type, Convert.ToInt64(value, CultureInfo.InvariantCulture));
-            }
             return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
         }
 
@@ -137,8 +105,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction> m_Calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Calls.Remove(call); }
-        public override void RemoveAllListeners() { m_Calls.Clear(); }
 
         public void Invoke()
         {
@@ -152,8 +118,6 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> m_Calls = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) { m_Calls.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Calls.Remove(call); }
-        public override void RemoveAllListeners() { m_Calls.Clear(); }
 
         public void Invoke(T0 arg0)
         {

@@ -10,12 +10,12 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        public static Object Instantiate(Object original, Transform parent, bool worldStays, bool hasPose, Vector3 pos, Quaternion rot)
+        public static Object Instantiate(Object original, Transform parent)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject;
             if ((object)src == null && original is Component) src = ((Component)original).gameObject;
-            if ((object)src == null) return CloneAsset(original);
+            if ((object)src == null) throw new ArgumentException("Only GameObjects and components can be instantiated here.");
 
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
@@ -24,21 +24,7 @@ namespace UnityEngine
             foreach (KeyValuePair<Component, Component> p in pairs)
                 CopyFields(p.Key, p.Value, map);
 
-            Transform t = clone.transform;
-            if (parent != null)
-            {
-                t.SetParentRaw(parent);
-                if (worldStays && !hasPose)
-                {
-                    t.position = src.transform.position;
-                    t.rotation = src.transform.rotation;
-                }
-            }
-            if (hasPose)
-            {
-                t.position = pos;
-                t.rotation = rot;
-            }
+            if (parent != null) clone.transform.SetParentRaw(parent);
             if (clone.activeInHierarchy) Runtime.Activate(clone);
             return (Object)map[original];
         }
@@ -68,30 +54,17 @@ namespace UnityEngine
             return go;
         }
 
-        static Object CloneAsset(Object original)
-        {
-            Object copy = (Object)Activator.CreateInstance(original.GetType(), true);
-            Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
-            map[original] = copy;
-            CopyFields(original, copy, map);
-            copy.name = original.name + "(Clone)";
-            ScriptableObject so = copy as ScriptableObject;
-            if (so != null) so.SendLoaded();
-            return copy;
-        }
-
         // Engine types: every instance field; the game's types: the serialized fields only.
         static void CopyFields(object from, object to, Dictionary<object, object> map)
         {
             foreach (FieldInfo f in Serialization.AllFields(from.GetType()))
             {
-                bool engine = Serialization.IsEngineType(f.DeclaringType);
-                if (!engine && !Serialization.IsSerializedField(f)) continue;
-                f.SetValue(to, CopyValue(f.GetValue(from), map, engine));
+                if (!Serialization.IsEngineType(f.DeclaringType) && !Serialization.IsSerializedField(f)) continue;
+                f.SetValue(to, CopyValue(f.GetValue(from), map));
             }
         }
 
-        static object CopyValue(object v, Dictionary<object, object> map, bool all)
+        static object CopyValue(object v, Dictionary<object, object> map)
         {
             if (v == null) return null;
             Type t = v.GetType();
@@ -111,7 +84,7 @@ namespace UnityEngine
                     return (object)x != null && map.TryGetValue(x, out mapped) ? (Object)mapped : x;
                 });
             }
-            if (v is Delegate || v is Type || v is MemberInfo) return all ? v : null;
+            if (v is Delegate) return v;
             if (t.IsValueType)
             {
                 if (IsPlain(t)) return v;
@@ -126,22 +99,15 @@ namespace UnityEngine
             {
                 Array na = Array.CreateInstance(t.GetElementType(), arr.Length);
                 map[v] = na;
-                for (int i = 0; i < arr.Length; i++) na.SetValue(CopyValue(arr.GetValue(i), map, all), i);
+                for (int i = 0; i < arr.Length; i++) na.SetValue(CopyValue(arr.GetValue(i), map), i);
                 return na;
             }
             if (Serialization.IsList(t))
             {
                 IList nl = (IList)Activator.CreateInstance(t);
                 map[v] = nl;
-                foreach (object e in (IList)v) nl.Add(CopyValue(e, map, all));
+                foreach (object e in (IList)v) nl.Add(CopyValue(e, map));
                 return nl;
-            }
-            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
-            {
-                IDictionary nd = (IDictionary)Activator.CreateInstance(t);
-                map[v] = nd;
-                foreach (DictionaryEntry e in (IDictionary)v) nd[CopyValue(e.Key, map, all)] = CopyValue(e.Value, map, all);
-                return nd;
             }
             if (t.Namespace != null && t.Namespace.StartsWith("System", StringComparison.Ordinal)) return v;
             object copy = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null

@@ -15,7 +15,6 @@ namespace UnityEngine
         internal Wait m_Wait;
         internal double m_Until;
         internal IEnumerator m_Custom;
-        internal AsyncOperation m_Operation;
         internal Coroutine m_Child;
         internal int m_YieldFrame;
         internal int m_YieldPhase;
@@ -45,13 +44,9 @@ namespace UnityEngine
             return c;
         }
 
-        public static void Stop(MonoBehaviour owner, Coroutine c, IEnumerator routine)
+        public static void Stop(MonoBehaviour owner, Coroutine c)
         {
-            foreach (Coroutine x in s_All)
-            {
-                if (x.m_Done || !ReferenceEquals(x.m_Owner, owner)) continue;
-                if ((c != null && ReferenceEquals(x, c)) || (routine != null && ReferenceEquals(x.m_Routine, routine))) x.m_Done = true;
-            }
+            if (c != null && ReferenceEquals(c.m_Owner, owner)) c.m_Done = true;
         }
 
         public static void StopAll(MonoBehaviour owner)
@@ -80,7 +75,7 @@ namespace UnityEngine
                 object y = c.m_Routine.Current;
                 c.m_YieldFrame = Time.frameCount;
                 c.m_YieldPhase = s_Phase;
-                c.m_Custom = null; c.m_Child = null; c.m_Operation = null;
+                c.m_Custom = null; c.m_Child = null;
                 if (y == null) { c.m_Wait = Coroutine.Wait.NextFrame; return; }
                 WaitForSeconds w = y as WaitForSeconds;
                 if (w != null) { c.m_Wait = Coroutine.Wait.Seconds; c.m_Until = Time.s_Time + w.m_Seconds; return; }
@@ -106,14 +101,6 @@ namespace UnityEngine
                     if (!KeepWaiting(custom)) continue;
                     c.m_Wait = Coroutine.Wait.Custom;
                     c.m_Custom = custom;
-                    return;
-                }
-                AsyncOperation op = y as AsyncOperation;
-                if (op != null)
-                {
-                    if (op.isDone) continue;
-                    c.m_Wait = Coroutine.Wait.Custom;
-                    c.m_Operation = op;
                     return;
                 }
                 c.m_Wait = Coroutine.Wait.NextFrame;
@@ -146,7 +133,7 @@ namespace UnityEngine
                         if (Time.s_Time >= c.m_Until - 1e-6) Advance(c);
                         break;
                     case Coroutine.Wait.Custom:
-                        if (c.m_Operation != null ? c.m_Operation.isDone : !KeepWaiting(c.m_Custom)) Advance(c);
+                        if (!KeepWaiting(c.m_Custom)) Advance(c);
                         break;
                 }
             }

@@ -1,23 +1,15 @@
 // Part of the Unity engine stand-in: Debug logging, printed to StandIn.Out only while unityLogger.logEnabled.
-using System;
-
 namespace UnityEngine
 {
-    public interface ILogger
+    public sealed class Logger
     {
-        bool logEnabled { get; set; }
-    }
-
-    public class Logger : ILogger
-    {
-        public bool logEnabled { get; set; }
-        public Logger() { logEnabled = true; }
+        public bool logEnabled = true;
     }
 
     public static class Debug
     {
         static readonly Logger s_Logger = new Logger();
-        public static ILogger unityLogger { get { return s_Logger; } }
+        public static Logger unityLogger { get { return s_Logger; } }
 
         static void Write(string prefix, object message)
         {
@@ -26,12 +18,8 @@ namespace UnityEngine
         }
 
         public static void Log(object message) { Write("[log] ", message); }
-        public static void Log(object message, Object context) { Write("[log] ", message); }
         public static void LogWarning(object message) { Write("[warning] ", message); }
-        public static void LogWarning(object message, Object context) { Write("[warning] ", message); }
         public static void LogError(object message) { Write("[error] ", message); }
-        public static void LogError(object message, Object context) { Write("[error] ", message); }
         public static void LogFormat(string format, params object[] args) { Write("[log] ", string.Format(format, args)); }
-        public static void LogException(Exception exception) { Write("[exception] ", exception); }
     }
 }

@@ -21,19 +21,12 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
             AttachRaw(new Transform());
             if (Runtime.BuildingAssets > 0) m_IsAsset = true;
             else Runtime.GameObjects.Add(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
         }
 
         public Transform transform { get { return (Transform)m_Components[0]; } }
@@ -90,15 +83,6 @@ namespace UnityEngine
             return rt;
         }
 
-        internal static bool NeedsRectTransform(Type t)
-        {
-            if (t.Namespace == "UnityEngine.UI") return true;
-            if (t.Name == "Canvas" || t.Name == "CanvasGroup") return true;
-            foreach (RequireComponent rc in t.GetCustomAttributes(typeof(RequireComponent), true))
-                if (rc.m_Type0 == typeof(RectTransform) || rc.m_Type1 == typeof(RectTransform) || rc.m_Type2 == typeof(RectTransform)) return true;
-            return false;
-        }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
         public Component AddComponent(Type componentType)
@@ -111,11 +95,9 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent rc in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                foreach (Type req in new Type[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
-            }
-            if (NeedsRectTransform(componentType)) UseRectTransform();
+                if (GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
+            // UI components live on a RectTransform (a RequireComponent(RectTransform) is met above).
+            if (componentType.Namespace == "UnityEngine.UI" || componentType == typeof(Canvas) || componentType == typeof(CanvasGroup)) UseRectTransform();
             Component c = (Component)Activator.CreateInstance(componentType, true);
             AttachRaw(c);
             MonoBehaviour mb = c as MonoBehaviour;
@@ -150,39 +132,25 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public Component[] GetComponents(Type type)
+        // Depth first, only on active objects.
+        public T GetComponentInChildren<T>()
         {
             List<Component> list = new List<Component>();
-            foreach (Component c in m_Components)
-                if (type.IsInstanceOfType(c)) list.Add(c);
-            return list.ToArray();
+            if (ActiveChain) Collect(this, typeof(T), list, true);
+            return list.Count > 0 ? (T)(object)list[0] : default(T);
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
+        public T[] GetComponentsInChildren<T>()
         {
             List<Component> list = new List<Component>();
-            Collect(this, type, includeInactive, list, true);
-            return list.Count > 0 ? list[0] : null;
-        }
-
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            List<Component> list = new List<Component>();
-            Collect(this, typeof(T), includeInactive, list, false);
+            if (ActiveChain) Collect(this, typeof(T), list, false);
             T[] result = new T[list.Count];
             for (int i = 0; i < list.Count; i++) result[i] = (T)(object)list[i];
             return result;
         }
 
-        static bool Collect(GameObject go, Type type, bool includeInactive, List<Component> list, bool firstOnly)
+        static bool Collect(GameObject go, Type type, List<Component> list, bool firstOnly)
         {
-            if (!includeInactive && !go.ActiveChain) return false;
             foreach (Component c in go.m_Components)
             {
                 if (type.IsInstanceOfType(c))
@@ -191,27 +159,24 @@ namespace UnityEngine
                     if (firstOnly) return true;
                 }
             }
-            foreach (Transform child in go.transform.m_Children.ToArray())
-                if (Collect(child.gameObject, type, includeInactive, list, firstOnly)) return true;
+            foreach (Transform child in go.transform.m_Children)
+                if (child.gameObject.m_ActiveSelf && Collect(child.gameObject, type, list, firstOnly)) return true;
             return false;
         }
 
-        public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-
-        public Component GetComponentInParent(Type type)
+        public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.m_Parent)
             {
                 if (!t.gameObject.ActiveChain) continue;
-                Component c = t.gameObject.GetComponent(type);
-                if (c != null) return c;
+                Component c = t.gameObject.GetComponent(typeof(T));
+                if (c != null) return (T)(object)c;
             }
-            return null;
+            return default(T);
         }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         // Calls the method on every MonoBehaviour of this object, whatever its access (most derived declaration).
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -233,23 +198,8 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            foreach (GameObject go in Runtime.GameObjects.ToArray())
-            {
-                if (go.m_Destroyed || !go.activeInHierarchy) continue;
-                if (name.IndexOf('/') < 0)
-                {
-                    if (go.name == name) return go;
-                }
-                else if (go.transform.m_Parent == null)
-                {
-                    string trimmed = name.TrimStart('/');
-                    int slash = trimmed.IndexOf('/');
-                    if (slash < 0) { if (go.name == trimmed) return go; continue; }
-                    if (go.name != trimmed.Substring(0, slash)) continue;
-                    Transform t = go.transform.Find(trimmed.Substring(slash + 1));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-            }
+            foreach (GameObject go in Runtime.GameObjects)
+                if (!go.m_Destroyed && go.activeInHierarchy && go.name == name) return go;
             return null;
         }
     }

@@ -10,12 +10,6 @@ namespace UnityEngine
         static readonly Dictionary<Type, Dictionary<string, MethodInfo>> s_Cache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
         const BindingFlags Flags = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
-        static bool IsEngineBase(Type t)
-        {
-            return t == typeof(MonoBehaviour) || t == typeof(Behaviour) || t == typeof(Component)
-                || t == typeof(Object) || t == typeof(ScriptableObject) || t == typeof(object);
-        }
-
         // The most derived declaration named `name`; preferredParams (0 or 1) chooses between overloads,
         // a method with the other count (0 or 1) is accepted when none matches.
         public static MethodInfo Find(Type type, string name, int preferredParams)
@@ -25,7 +19,7 @@ namespace UnityEngine
             string key = preferredParams == 0 ? name : name + "|1";
             MethodInfo found;
             if (byName.TryGetValue(key, out found)) return found;
-            for (Type t = type; t != null && !IsEngineBase(t) && found == null; t = t.BaseType)
+            for (Type t = type; t != null && !Serialization.IsEngineBase(t) && found == null; t = t.BaseType)
             {
                 MethodInfo other = null;
                 foreach (MethodInfo m in t.GetMethods(Flags))

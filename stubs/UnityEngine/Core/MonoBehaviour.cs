@@ -13,14 +13,10 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.AddInvoke(this, methodName, time, repeatRate, true); }
         public void CancelInvoke() { Runtime.CancelInvoke(this, null); }
         public void CancelInvoke(string methodName) { Runtime.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return Runtime.IsInvoking(this, null); }
         public bool IsInvoking(string methodName) { return Runtime.IsInvoking(this, methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine); }
-        public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine, null); }
-        public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, null, routine); }
+        public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine); }
         public void StopAllCoroutines() { Coroutines.StopAll(this); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

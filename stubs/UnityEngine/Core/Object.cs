@@ -1,23 +1,16 @@
 // Part of the Unity engine stand-in: the base of every engine object, with Unity's "fake null", Instantiate and Destroy.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Object
     {
-        static int s_NextId = 1;
         internal bool m_Destroyed;
         string m_Name = "";
-        readonly int m_InstanceId;
-
-        public Object() { m_InstanceId = s_NextId++; }
 
         public string name { get { return GetName(); } set { SetName(value); } }
         internal virtual string GetName() { return m_Name; }
         internal virtual void SetName(string value) { m_Name = value ?? ""; }
-
-        public int GetInstanceID() { return m_InstanceId; }
 
         static bool IsNull(Object o) { return (object)o == null || o.m_Destroyed; }
 
@@ -42,12 +35,11 @@ namespace UnityEngine
             return CompareBaseObjects(this, o);
         }
 
-        public override int GetHashCode() { return m_InstanceId; }
+        public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Runtime.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { Runtime.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -56,25 +48,17 @@ namespace UnityEngine
             if (!IsNull(go)) go.m_DontDestroy = true;
         }
 
-        public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null, false, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Transform parent) { return Cloner.Instantiate(original, parent, false, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Cloner.Instantiate(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Instantiate(original, null, false, true, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Instantiate(original, parent, false, true, position, rotation); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
+        public static Object Instantiate(Object original) { return Cloner.Instantiate(original, null); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Instantiate(original, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Instantiate(original, parent); }
 
         // Components of type T on active GameObjects of the loaded scenes (prefab templates are not in a scene).
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> result = new List<T>();
-            foreach (GameObject go in Runtime.GameObjects.ToArray())
+            foreach (GameObject go in Runtime.GameObjects)
             {
                 if (go.m_Destroyed || !go.activeInHierarchy) continue;
-                if (go is T) { result.Add(go as T); continue; }
                 foreach (Component c in go.m_Components)
                     if (c is T) result.Add(c as T);
             }

@@ -13,7 +13,7 @@ namespace UnityEngine
 
         static string FilePath { get { return Path.Combine(StandIn.PersistentDataPath, FileName); } }
 
-        // The file holds {"key": value}: int values as integers, float values as {"float": v}, strings as strings.
+        // The file holds {"key": value}: int values as integers, strings as strings.
         static Dictionary<string, object> Load()
         {
             Dictionary<string, object> values = new Dictionary<string, object>();
@@ -27,7 +27,6 @@ namespace UnityEngine
                 JToken v = p.Value;
                 if (v.Type == JTokenType.Integer) values[p.Key] = (int)v;
                 else if (v.Type == JTokenType.String) values[p.Key] = (string)v;
-                else if (v.Type == JTokenType.Object && v["float"] != null) values[p.Key] = (float)v["float"];
             }
             return values;
         }
@@ -42,8 +41,7 @@ namespace UnityEngine
             foreach (string k in keys)
             {
                 object v = s_Values[k];
-                if (v is float) root[k] = new JObject { { "float", (float)v } };
-                else if (v is int) root[k] = (int)v;
+                if (v is int) root[k] = (int)v;
                 else root[k] = (string)v;
             }
             Directory.CreateDirectory(StandIn.PersistentDataPath);
@@ -58,7 +56,6 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { s_Values[key] = value; }
-        public static void SetFloat(string key, float value) { s_Values[key] = value; }
         public static void SetString(string key, string value) { s_Values[key] = value ?? ""; }
 
         public static int GetInt(string key) { return GetInt(key, 0); }
@@ -66,13 +63,6 @@ namespace UnityEngine
         {
             object v;
             return s_Values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            object v;
-            return s_Values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
         }
 
         public static string GetString(string key) { return GetString(key, ""); }

@@ -8,7 +8,7 @@ namespace UnityEngine
         Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f);
         Vector2 m_AnchorMax = new Vector2(0.5f, 0.5f);
         Vector2 m_SizeDelta = new Vector2(100f, 100f);
-        Vector2 m_Pivot = new Vector2(0.5f, 0.5f);
+        static readonly Vector2 s_Pivot = new Vector2(0.5f, 0.5f);   // Unity's default; the game never changes it
 
         internal RectTransform() { }
 
@@ -20,7 +20,6 @@ namespace UnityEngine
             m_AnchorMin = r.m_AnchorMin;
             m_AnchorMax = r.m_AnchorMax;
             m_SizeDelta = r.m_SizeDelta;
-            m_Pivot = r.m_Pivot;
         }
 
         // The parent's rect; a root (or a child of a plain Transform) measures against the screen.
@@ -41,8 +40,8 @@ namespace UnityEngine
             {
                 Rect pr = ParentRect;
                 return new Vector2(
-                    pr.x + pr.width * (m_AnchorMin.x + (m_AnchorMax.x - m_AnchorMin.x) * m_Pivot.x),
-                    pr.y + pr.height * (m_AnchorMin.y + (m_AnchorMax.y - m_AnchorMin.y) * m_Pivot.y));
+                    pr.x + pr.width * (m_AnchorMin.x + (m_AnchorMax.x - m_AnchorMin.x) * s_Pivot.x),
+                    pr.y + pr.height * (m_AnchorMin.y + (m_AnchorMax.y - m_AnchorMin.y) * s_Pivot.y));
             }
         }
 
@@ -60,33 +59,20 @@ namespace UnityEngine
             }
         }
 
-        // Changing anchors or pivot keeps anchoredPosition and sizeDelta, as in Unity.
+        // Changing anchors keeps anchoredPosition and sizeDelta, as in Unity.
         public Vector2 anchorMin { get { return m_AnchorMin; } set { Vector2 ap = anchoredPosition; m_AnchorMin = value; anchoredPosition = ap; } }
         public Vector2 anchorMax { get { return m_AnchorMax; } set { Vector2 ap = anchoredPosition; m_AnchorMax = value; anchoredPosition = ap; } }
-        public Vector2 pivot { get { return m_Pivot; } set { Vector2 ap = anchoredPosition; m_Pivot = value; anchoredPosition = ap; } }
         public Vector2 sizeDelta { get { return m_SizeDelta; } set { m_SizeDelta = value; } }
-
-        public Vector2 offsetMin
-        {
-            get { return anchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot); }
-            set
-            {
-                Vector2 change = value - (anchoredPosition - Vector2.Scale(m_SizeDelta, m_Pivot));
-                Vector2 ap = anchoredPosition;
-                m_SizeDelta -= change;
-                anchoredPosition = ap + Vector2.Scale(change, Vector2.one - m_Pivot);
-            }
-        }
 
         public Vector2 offsetMax
         {
-            get { return anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot); }
+            get { return anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - s_Pivot); }
             set
             {
-                Vector2 change = value - (anchoredPosition + Vector2.Scale(m_SizeDelta, Vector2.one - m_Pivot));
                 Vector2 ap = anchoredPosition;
+                Vector2 change = value - (ap + Vector2.Scale(m_SizeDelta, Vector2.one - s_Pivot));
                 m_SizeDelta += change;
-                anchoredPosition = ap + Vector2.Scale(change, m_Pivot);
+                anchoredPosition = ap + Vector2.Scale(change, s_Pivot);
             }
         }
 
@@ -97,7 +83,7 @@ namespace UnityEngine
                 Rect pr = ParentRect;
                 float w = pr.width * (m_AnchorMax.x - m_AnchorMin.x) + m_SizeDelta.x;
                 float h = pr.height * (m_AnchorMax.y - m_AnchorMin.y) + m_SizeDelta.y;
-                return new Rect(-m_Pivot.x * w, -m_Pivot.y * h, w, h);
+                return new Rect(-s_Pivot.x * w, -s_Pivot.y * h, w, h);
             }
         }
 

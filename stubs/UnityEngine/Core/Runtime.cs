@@ -38,7 +38,8 @@ namespace UnityEngine
         {
             MethodInfo m = Messages.Find(mb.GetType(), message, 0);
             if (m == null) return;
-            object r = Call(mb, m, m.GetParameters().Length == 0 ? null : new object[m.GetParameters().Length]);
+            int n = m.GetParameters().Length;
+            object r = Call(mb, m, n == 0 ? null : new object[n]);
             IEnumerator routine = r as IEnumerator;
             if (routine != null && message == "Start") mb.StartCoroutine(routine);
         }
@@ -125,12 +126,14 @@ namespace UnityEngine
 
         public static void ProcessDestroys()
         {
-            while (true)
+            if (s_PendingDestroys.Count == 0) return;
+            // In order; a Destroy called from OnDestroy is appended and handled in this same pass.
+            for (int i = 0; i < s_PendingDestroys.Count; )
             {
-                List<PendingDestroy> due = s_PendingDestroys.FindAll(p => p.Time <= Time.s_Time + 1e-6);
-                if (due.Count == 0) break;
-                s_PendingDestroys.RemoveAll(p => p.Time <= Time.s_Time + 1e-6);
-                foreach (PendingDestroy p in due) DestroyNow(p.Target);
+                PendingDestroy p = s_PendingDestroys[i];
+                if (p.Time > Time.s_Time + 1e-6) { i++; continue; }
+                s_PendingDestroys.RemoveAt(i);
+                DestroyNow(p.Target);
             }
             s_PendingDestroys.RemoveAll(p => p.Target.m_Destroyed);
             Compact();
@@ -267,7 +270,7 @@ namespace UnityEngine
         public static bool IsInvoking(MonoBehaviour owner, string method)
         {
             foreach (InvokeEntry e in s_Invokes)
-                if (!e.Cancelled && ReferenceEquals(e.Owner, owner) && (method == null || e.Method == method)) return true;
+                if (!e.Cancelled && ReferenceEquals(e.Owner, owner) && e.Method == method) return true;
             return false;
         }
 

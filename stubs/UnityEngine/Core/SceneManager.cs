@@ -7,8 +7,7 @@ namespace UnityEngine.SceneManagement
 {
     public enum LoadSceneMode
     {
-        Single = 0,
-        Additive = 1
+        Single = 0
     }
 
     public struct Scene
@@ -16,17 +15,13 @@ namespace UnityEngine.SceneManagement
         readonly int m_BuildIndex;
         internal Scene(int buildIndex) { m_BuildIndex = buildIndex; }
         public int buildIndex { get { return m_BuildIndex; } }
-        public string name { get { return "Scene" + m_BuildIndex; } }
-        public bool isLoaded { get { return m_BuildIndex == SceneManager.s_ActiveIndex; } }
-        public bool IsValid() { return m_BuildIndex >= 0; }
     }
 
     public static partial class SceneManager
     {
         static readonly Dictionary<int, Action> s_Builders = new Dictionary<int, Action>();
-        internal static int s_ActiveIndex;
+        static int s_ActiveIndex;
         static int s_PendingIndex = -1;
-        static AsyncOperation s_PendingOperation;
 
         public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 
@@ -46,14 +41,6 @@ namespace UnityEngine.SceneManagement
             s_PendingIndex = sceneBuildIndex;
         }
 
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex)
-        {
-            LoadScene(sceneBuildIndex);
-            s_PendingOperation = new AsyncOperation();
-            if (s_PendingIndex != sceneBuildIndex) s_PendingOperation.m_Done = true;
-            return s_PendingOperation;
-        }
-
         internal static void ProcessPendingLoad()
         {
             if (s_PendingIndex < 0) return;
@@ -68,7 +55,6 @@ namespace UnityEngine.SceneManagement
             s_ActiveIndex = index;
             try { s_Builders[index](); }
             catch (Exception e) { Runtime.ReportException(e); }
-            if (s_PendingOperation != null) { s_PendingOperation.m_Done = true; s_PendingOperation = null; }
             UnityAction<Scene, LoadSceneMode> handler = sceneLoaded;
             if (handler != null)
             {
@@ -84,7 +70,6 @@ namespace UnityEngine.SceneManagement
         {
             s_ActiveIndex = 0;
             s_PendingIndex = -1;
-            s_PendingOperation = null;
             sceneLoaded = null;
         }
     }

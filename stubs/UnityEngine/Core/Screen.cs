@@ -6,6 +6,5 @@ namespace UnityEngine
         public static int width { get { return 1080; } }
         public static int height { get { return 1920; } }
         public static float dpi { get { return 440f; } }
-        public static Rect safeArea { get { return new Rect(0f, 0f, width, height); } }
     }
 }

@@ -37,7 +37,7 @@ namespace UnityEngine
 
         public static bool IsSerializedField(FieldInfo f)
         {
-            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) return false;
+            if (f.IsStatic || f.IsInitOnly || f.IsLiteral || f.IsDefined(typeof(NonSerializedAttribute), false)) return false;
             if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) return false;
             return IsSerializableType(f.FieldType);
         }

@@ -6,13 +6,11 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 
     internal sealed class LocalUser : ILocalUser
     {
-        public bool authenticated { get { return false; } }
         public void Authenticate(Action<bool> callback) { if (callback != null) callback(false); }
     }
 }

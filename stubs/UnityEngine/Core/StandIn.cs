@@ -12,12 +12,8 @@ namespace UnityEngine
         public static string PersistentDataPath = DefaultDataPath();
         public static SystemLanguage Language = DefaultLanguage();
         public static bool AdsFill = true;
-        // Application.internetReachability answers this; the player's `net on|off` sets it.
-        public static NetworkReachability InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         // Tests may set this so an exception in a message, coroutine or Invoke fails them (it is always printed to stderr).
         public static bool ThrowExceptions;
-        // Raised at the end of Reset, for the other stand-ins to clear their own state.
-        public static event Action OnReset;
 
         static string DefaultDataPath()
         {
@@ -47,11 +43,9 @@ namespace UnityEngine
             Random.InitState(0);
             PersistentDataPath = persistentDataPath;
             PlayerPrefs.Reload();
-            InternetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
             AdsFill = true;
             Debug.unityLogger.logEnabled = true;
-            Action handler = OnReset;
-            if (handler != null) handler();
         }
 
         // The saved preferences, sorted by key (for the player's `prefs` command).

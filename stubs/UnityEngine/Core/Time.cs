@@ -10,16 +10,13 @@ namespace UnityEngine
         internal static double s_FixedAccumulator;
         internal static bool s_InFixedStep;
         static float s_TimeScale = 1f;
-        static float s_FixedDeltaTime = 0.02f;
         static int s_FrameCount;
 
         public static float time { get { return (float)(s_InFixedStep ? s_FixedTime : s_Time); } }
-        public static float unscaledTime { get { return (float)s_UnscaledTime; } }
-        public static float fixedTime { get { return (float)s_FixedTime; } }
         public static float realtimeSinceStartup { get { return (float)s_UnscaledTime; } }
-        public static float deltaTime { get { return s_InFixedStep ? s_FixedDeltaTime : FrameStep * s_TimeScale; } }
+        public static float deltaTime { get { return s_InFixedStep ? fixedDeltaTime : FrameStep * s_TimeScale; } }
         public static float unscaledDeltaTime { get { return FrameStep; } }
-        public static float fixedDeltaTime { get { return s_FixedDeltaTime; } set { s_FixedDeltaTime = value > 0.0001f ? value : 0.0001f; } }
+        public static float fixedDeltaTime { get { return FrameStep; } }
         public static float fixedUnscaledDeltaTime { get { return FrameStep; } }
         public static int frameCount { get { return s_FrameCount; } }
 
@@ -41,7 +38,6 @@ namespace UnityEngine
             s_Time = s_UnscaledTime = s_FixedTime = s_FixedAccumulator = 0;
             s_InFixedStep = false;
             s_TimeScale = 1f;
-            s_FixedDeltaTime = 0.02f;
             s_FrameCount = 0;
         }
     }

@@ -15,7 +15,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IBeginDragHandler> beginDragHandler { get { return (h, e) => h.OnBeginDrag((PointerEventData)e); } }
         public static EventFunction<IDragHandler> dragHandler { get { return (h, e) => h.OnDrag((PointerEventData)e); } }
         public static EventFunction<IEndDragHandler> endDragHandler { get { return (h, e) => h.OnEndDrag((PointerEventData)e); } }
-        public static EventFunction<IDropHandler> dropHandler { get { return (h, e) => h.OnDrop((PointerEventData)e); } }
 
         // Every enabled handler component of the object gets the event; false when there was none.
         // A handler's exception is reported and the others still run, as in Unity.
@@ -49,14 +48,9 @@ namespace UnityEngine.EventSystems
             if (root == null) return null;
             for (Transform t = root.transform; t != null; t = t.parent)
             {
-                if (CanHandleEvent<T>(t.gameObject)) return t.gameObject;
+                if (GetHandlers<T>(t.gameObject).Count > 0) return t.gameObject;
             }
             return null;
-        }
-
-        public static bool CanHandleEvent<T>(GameObject go) where T : IEventSystemHandler
-        {
-            return GetHandlers<T>(go).Count > 0;
         }
 
         static List<T> GetHandlers<T>(GameObject go) where T : IEventSystemHandler

@@ -1,4 +1,4 @@
-// Part of the Unity engine stand-in: Gradient (blend mode) and its colour and alpha keys.
+// Part of the Unity engine stand-in: Gradient (blend mode) and its colour keys.
 using System;
 
 namespace UnityEngine
@@ -12,62 +12,21 @@ namespace UnityEngine
     }
 
     [Serializable]
-    public struct GradientAlphaKey
-    {
-        public float alpha;
-        public float time;
-        public GradientAlphaKey(float alpha, float time) { this.alpha = alpha; this.time = time; }
-    }
-
-    [Serializable]
     public class Gradient
     {
+        // In time order, as Unity keeps them. No alpha keys: the alpha is 1 throughout (Unity's default alpha keys).
         public GradientColorKey[] colorKeys = { new GradientColorKey(Color.white, 0f), new GradientColorKey(Color.white, 1f) };
-        public GradientAlphaKey[] alphaKeys = { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) };
 
         public Color Evaluate(float time)
         {
-            time = Mathf.Clamp01(time);
-            Color c = Color.white;
-            if (colorKeys != null && colorKeys.Length > 0)
-            {
-                GradientColorKey[] k = Sorted(colorKeys);
-                c = k[0].color;
-                if (time >= k[k.Length - 1].time) c = k[k.Length - 1].color;
-                else
-                    for (int i = 1; i < k.Length; i++)
-                        if (time <= k[i].time && time >= k[i - 1].time)
-                        {
-                            float span = k[i].time - k[i - 1].time;
-                            c = Color.Lerp(k[i - 1].color, k[i].color, span > 0f ? (time - k[i - 1].time) / span : 1f);
-                            break;
-                        }
-            }
-            float a = 1f;
-            if (alphaKeys != null && alphaKeys.Length > 0)
-            {
-                GradientAlphaKey[] k = (GradientAlphaKey[])alphaKeys.Clone();
-                Array.Sort(k, (p, q) => p.time.CompareTo(q.time));
-                a = k[0].alpha;
-                if (time >= k[k.Length - 1].time) a = k[k.Length - 1].alpha;
-                else
-                    for (int i = 1; i < k.Length; i++)
-                        if (time <= k[i].time && time >= k[i - 1].time)
-                        {
-                            float span = k[i].time - k[i - 1].time;
-                            a = Mathf.Lerp(k[i - 1].alpha, k[i].alpha, span > 0f ? (time - k[i - 1].time) / span : 1f);
-                            break;
-                        }
-            }
-            c.a = a;
+            GradientColorKey[] k = colorKeys;
+            int i = 0;
+            while (i < k.Length - 1 && time > k[i + 1].time) i++;
+            Color c = i + 1 < k.Length && time > k[i].time
+                ? Color.Lerp(k[i].color, k[i + 1].color, (time - k[i].time) / (k[i + 1].time - k[i].time))
+                : k[i].color;
+            c.a = 1f;
             return c;
-        }
-
-        static GradientColorKey[] Sorted(GradientColorKey[] keys)
-        {
-            GradientColorKey[] k = (GradientColorKey[])keys.Clone();
-            Array.Sort(k, (p, q) => p.time.CompareTo(q.time));
-            return k;
         }
     }
 }

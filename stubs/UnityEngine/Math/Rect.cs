@@ -16,11 +16,6 @@ namespace UnityEngine
 
         [Newtonsoft.Json.JsonIgnore] public Vector2 position { get { return new Vector2(x, y); } set { x = value.x; y = value.y; } }
         [Newtonsoft.Json.JsonIgnore] public Vector2 size { get { return new Vector2(width, height); } set { width = value.x; height = value.y; } }
-        [Newtonsoft.Json.JsonIgnore] public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
-        [Newtonsoft.Json.JsonIgnore] public float xMin { get { return x; } }
-        [Newtonsoft.Json.JsonIgnore] public float yMin { get { return y; } }
-        [Newtonsoft.Json.JsonIgnore] public float xMax { get { return x + width; } }
-        [Newtonsoft.Json.JsonIgnore] public float yMax { get { return y + height; } }
 
         public static bool operator ==(Rect a, Rect b) { return a.x == b.x && a.y == b.y && a.width == b.width && a.height == b.height; }
         public static bool operator !=(Rect a, Rect b) { return !(a == b); }

@@ -20,20 +20,6 @@ namespace UnityEngine
             half = new Vector3(Math.Abs(m_Size.x * scale.x), Math.Abs(m_Size.y * scale.y), Math.Abs(m_Size.z * scale.z)) * 0.5f;
         }
 
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 c, h;
-                Quaternion r;
-                Frame(out c, out r, out h);
-                Vector3 ax = r * new Vector3(h.x, 0f, 0f), ay = r * new Vector3(0f, h.y, 0f), az = r * new Vector3(0f, 0f, h.z);
-                Vector3 e = new Vector3(Math.Abs(ax.x) + Math.Abs(ay.x) + Math.Abs(az.x),
-                    Math.Abs(ax.y) + Math.Abs(ay.y) + Math.Abs(az.y), Math.Abs(ax.z) + Math.Abs(ay.z) + Math.Abs(az.z));
-                return new Bounds(c, e * 2f);
-            }
-        }
-
         internal override bool Contains(Vector3 point)
         {
             Vector3 c, h;

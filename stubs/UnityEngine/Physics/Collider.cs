@@ -3,10 +3,8 @@ namespace UnityEngine
 {
     public abstract class Collider : Component
     {
-        [SerializeField] bool m_Enabled = true;
         [SerializeField] bool m_IsTrigger;
 
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
 
         // The Rigidbody on this object or the nearest parent.
@@ -22,8 +20,6 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        public abstract Bounds bounds { get; }
 
         // Nearest entry of the ray into the shape; false when it misses or starts inside.
         internal abstract bool RaycastShape(Vector3 origin, Vector3 dir, out float distance, out Vector3 normal);

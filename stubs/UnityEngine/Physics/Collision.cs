@@ -3,49 +3,26 @@ namespace UnityEngine
 {
     public class Collision
     {
-        Collider m_Collider;
-        Rigidbody m_Rigidbody;
-        ContactPoint[] m_Contacts;
-        Vector3 m_RelativeVelocity;
-
         // The player's `hit` command builds one describing the other body of the contact.
-        public Collision(Collider collider, Rigidbody rigidbody, ContactPoint[] contacts, Vector3 relativeVelocity)
+        public Collision(Collider collider, Rigidbody rigidbody, ContactPoint[] contacts)
         {
-            m_Collider = collider;
-            m_Rigidbody = rigidbody;
-            m_Contacts = contacts ?? new ContactPoint[0];
-            m_RelativeVelocity = relativeVelocity;
+            this.collider = collider;
+            this.rigidbody = rigidbody;
+            this.contacts = contacts;
         }
 
-        public Collider collider { get { return m_Collider; } }
-        public Rigidbody rigidbody { get { return m_Rigidbody; } }
-        public GameObject gameObject { get { return m_Rigidbody != null ? m_Rigidbody.gameObject : m_Collider != null ? m_Collider.gameObject : null; } }
-        public Transform transform { get { return m_Rigidbody != null ? m_Rigidbody.transform : m_Collider != null ? m_Collider.transform : null; } }
-        public ContactPoint[] contacts { get { return m_Contacts; } }
-        public int contactCount { get { return m_Contacts.Length; } }
-        public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
-        public ContactPoint GetContact(int index) { return m_Contacts[index]; }
+        public Collider collider { get; private set; }
+        public Rigidbody rigidbody { get; private set; }
+        public ContactPoint[] contacts { get; private set; }
+        public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
+        public Transform transform { get { return gameObject.transform; } }
     }
 
     public struct ContactPoint
     {
-        Vector3 m_Point;
-        Vector3 m_Normal;
-        Collider m_ThisCollider;
-        Collider m_OtherCollider;
+        public ContactPoint(Vector3 point) { this.point = point; }
 
-        public ContactPoint(Vector3 point, Vector3 normal, Collider thisCollider, Collider otherCollider)
-        {
-            m_Point = point;
-            m_Normal = normal;
-            m_ThisCollider = thisCollider;
-            m_OtherCollider = otherCollider;
-        }
-
-        public Vector3 point { get { return m_Point; } }
-        public Vector3 normal { get { return m_Normal; } }
-        public Collider thisCollider { get { return m_ThisCollider; } }
-        public Collider otherCollider { get { return m_OtherCollider; } }
+        public Vector3 point { get; private set; }
     }
 
     public struct RaycastHit
@@ -55,11 +32,9 @@ namespace UnityEngine
         internal float m_Distance;
         internal Collider m_Collider;
 
-        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
+        public Vector3 point { get { return m_Point; } }
+        public Vector3 normal { get { return m_Normal; } }
+        public float distance { get { return m_Distance; } }
         public Collider collider { get { return m_Collider; } }
-        public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }
-        public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
     }
 }

@@ -9,9 +9,6 @@ namespace UnityEngine
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         public const int AllLayers = ~0;
 
-        // The project's setting: queries do not hit trigger colliders.
-        public static bool queriesHitTriggers = false;
-
         // One fixed step: every Rigidbody on an active object moves and turns by its velocities.
         public static void Simulate(float step)
         {
@@ -43,12 +40,6 @@ namespace UnityEngine
             return found;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-        {
-            RaycastHit hit;
-            return Raycast(origin, direction, out hit, maxDistance, layerMask);
-        }
-
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers)
         {
             List<Collider> result = new List<Collider>();
@@ -63,8 +54,8 @@ namespace UnityEngine
         {
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
             {
-                if (c == null || !c.enabled || !c.gameObject.activeInHierarchy) continue;
-                if (c.isTrigger && !queriesHitTriggers) continue;
+                // Trigger colliders are left out (the project's queriesHitTriggers setting is off).
+                if (c == null || c.isTrigger || !c.gameObject.activeInHierarchy) continue;
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 yield return c;
             }

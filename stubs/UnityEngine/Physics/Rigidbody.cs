@@ -6,14 +6,13 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         // Unity's default sleep threshold: mass-normalised kinetic energy.
-        public const float kSleepThreshold = 0.005f;
+        const float kSleepThreshold = 0.005f;
 
         [SerializeField] Vector3 m_Velocity;
         [SerializeField] Vector3 m_AngularVelocity;
         [SerializeField] float m_Mass = 1f;
         [SerializeField] float m_Drag;
         [SerializeField] float m_AngularDrag = 0.05f;
-        [SerializeField] bool m_UseGravity = true;
         [SerializeField] bool m_IsKinematic;
         [SerializeField] RigidbodyConstraints m_Constraints;
         [SerializeField] float m_MaxAngularVelocity = 7f;
@@ -27,13 +26,10 @@ namespace UnityEngine
         public float mass { get { return m_Mass; } set { m_Mass = Math.Max(value, 1e-7f); } }
         public float drag { get { return m_Drag; } set { m_Drag = Math.Max(value, 0f); } }
         public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = Math.Max(value, 0f); } }
-        public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }
         public float maxAngularVelocity { get { return m_MaxAngularVelocity; } set { m_MaxAngularVelocity = Math.Max(value, 0f); } }
         public float maxDepenetrationVelocity { get { return m_MaxDepenetrationVelocity; } set { m_MaxDepenetrationVelocity = value; } }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
@@ -80,8 +76,6 @@ namespace UnityEngine
                 || m_PendingAngularVelocityChange != Vector3.zero || m_PendingAngularAcceleration != Vector3.zero) return false;
             return 0.5f * (m_Velocity.sqrMagnitude + m_AngularVelocity.sqrMagnitude) < kSleepThreshold;
         }
-
-        public void WakeUp() { }
 
         internal void Step(float dt)
         {

@@ -19,17 +19,6 @@ namespace UnityEngine
             worldRadius = Math.Abs(m_Radius) * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z)));
         }
 
-        public override Bounds bounds
-        {
-            get
-            {
-                Vector3 c;
-                float r;
-                Frame(out c, out r);
-                return new Bounds(c, Vector3.one * (2f * r));
-            }
-        }
-
         internal override bool Contains(Vector3 point)
         {
             Vector3 c;

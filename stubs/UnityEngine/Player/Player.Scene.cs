@@ -14,8 +14,9 @@ namespace UnityEngine
         // in the open windows, topmost first, then in the whole scene. Prints the error and gives null.
         static GameObject Find(string path, bool activeOnly)
         {
-            string[] segs = path.Trim().Trim('/').Split('/');
-            if (path.Trim().Trim('/').Length == 0) { Error("no object ''"); return null; }
+            string trimmed = path.Trim().Trim('/');
+            if (trimmed.Length == 0) { Error("no object ''"); return null; }
+            string[] segs = trimmed.Split('/');
             List<GameObject> found = new List<GameObject>();
             List<GameObject> windows = Windows();
             if (windows != null)

@@ -39,7 +39,7 @@ namespace UnityEngine
             if (a.Count == 0) return true;
             try
             {
-                return Dispatch(a[0].ToLowerInvariant(), a, RestAfter(line, 1));
+                return Dispatch(a[0].ToLowerInvariant(), a, RestAfterFirstWord(line));
             }
             catch (Exception e)
             {
@@ -114,7 +114,7 @@ namespace UnityEngine
             GameObject go = Find(name, true);
             if (go == null) return;
             PointerEventData data = Pointer(go.transform.position);
-            data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler);
             ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerUpHandler);
             if (ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerClickHandler) == null)
                 Error("'" + name + "' takes no click");
@@ -163,32 +163,20 @@ namespace UnityEngine
             Frames(1);
             for (int i = 1; i <= kDragSteps; i++)
             {
-                Vector2 p = Vector2.Lerp(p0, p1, (float)i / kDragSteps);
-                data.delta = p - data.position;
-                data.position = p;
-                if (i == 1)
-                {
-                    data.dragging = true;
-                    Send(targets, named, data, ExecuteEvents.beginDragHandler);
-                }
+                data.position = Vector2.Lerp(p0, p1, (float)i / kDragSteps);
+                if (i == 1) Send(targets, named, data, ExecuteEvents.beginDragHandler);
                 Send(targets, named, data, ExecuteEvents.dragHandler);
                 Input.SimulateTouch();
                 Frames(1);
             }
-            data.delta = Vector2.zero;
             Send(targets, named, data, ExecuteEvents.endDragHandler);
-            data.dragging = false;
             Send(targets, named, data, ExecuteEvents.pointerUpHandler);
             Frames(1);
         }
 
         static PointerEventData Pointer(Vector2 position)
         {
-            PointerEventData data = new PointerEventData();
-            data.position = data.pressPosition = position;
-            data.button = PointerEventData.InputButton.Left;
-            data.clickCount = 1;
-            return data;
+            return new PointerEventData { position = position, button = PointerEventData.InputButton.Left };
         }
 
         static void Send<T>(List<GameObject> targets, GameObject named, PointerEventData data, ExecuteEvents.EventFunction<T> f)
@@ -217,23 +205,21 @@ namespace UnityEngine
             if (a.Count != 3) { Error("usage: " + a[0] + " A B"); return; }
             GameObject goA = Find(a[1], true), goB = goA == null ? null : Find(a[2], true);
             if (goB == null) return;
-            Collider ca = ColliderOf(goA), cb = ColliderOf(goB);
+            Collider ca = goA.GetComponentInChildren<Collider>(), cb = goB.GetComponentInChildren<Collider>();
             if (ca == null) { Error("'" + a[1] + "' has no collider"); return; }
             if (cb == null) { Error("'" + a[2] + "' has no collider"); return; }
+            Rigidbody ra = ca.attachedRigidbody, rb = cb.attachedRigidbody;
             if (trigger)
             {
-                SendPhysics(goA, "OnTriggerEnter", cb);
-                SendPhysics(goB, "OnTriggerEnter", ca);
+                SendPhysics(goA, ra, "OnTriggerEnter", cb);
+                SendPhysics(goB, rb, "OnTriggerEnter", ca);
                 return;
             }
-            Rigidbody ra = ca.attachedRigidbody, rb = cb.attachedRigidbody;
-            Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rb != null ? rb.velocity : Vector3.zero;
             if (Resting(ra) && Moving(rb)) Struck(ra, rb);
             else if (Resting(rb) && Moving(ra)) Struck(rb, ra);
-            Vector3 point = (goA.transform.position + goB.transform.position) * 0.5f;
-            Vector3 normal = (goA.transform.position - goB.transform.position).normalized;
-            SendPhysics(goA, "OnCollisionEnter", new Collision(cb, rb, new[] { new ContactPoint(point, normal, ca, cb) }, vb - va));
-            SendPhysics(goB, "OnCollisionEnter", new Collision(ca, ra, new[] { new ContactPoint(point, -normal, cb, ca) }, va - vb));
+            ContactPoint[] contacts = { new ContactPoint((goA.transform.position + goB.transform.position) * 0.5f) };
+            SendPhysics(goA, ra, "OnCollisionEnter", new Collision(cb, rb, contacts));
+            SendPhysics(goB, rb, "OnCollisionEnter", new Collision(ca, ra, contacts));
         }
 
         // The resting body takes on the mover's motion and, pushed above its base, tips over the way it is pushed.
@@ -246,17 +232,9 @@ namespace UnityEngine
         static bool Moving(Rigidbody r) { return r != null && !r.IsSleeping(); }
         static bool Resting(Rigidbody r) { return r != null && !r.isKinematic && (r.IsSleeping() || r.velocity == Vector3.zero); }
 
-        static Collider ColliderOf(GameObject go)
-        {
-            Collider c = go.GetComponent<Collider>();
-            return c != null ? c : go.GetComponentInChildren<Collider>();
-        }
-
         // The message goes to the object and to its rigidbody's object, disabled scripts included (Unity's rule).
-        static void SendPhysics(GameObject go, string message, object arg)
+        static void SendPhysics(GameObject go, Rigidbody body, string message, object arg)
         {
-            Collider own = ColliderOf(go);
-            Rigidbody body = own != null ? own.attachedRigidbody : null;
             go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
             if (body != null && body.gameObject != go) body.gameObject.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
         }
@@ -291,16 +269,12 @@ namespace UnityEngine
             return words;
         }
 
-        // The text after the first n words, as typed.
-        static string RestAfter(string line, int n)
+        // The text after the first word, as typed.
+        static string RestAfterFirstWord(string line)
         {
-            string s = (line ?? "").Trim();
-            for (int i = 0; i < n; i++)
-            {
-                int space = s.IndexOf(' ');
-                s = space < 0 ? "" : s.Substring(space + 1).TrimStart();
-            }
-            return s;
+            string s = line.Trim();
+            int space = s.IndexOf(' ');
+            return space < 0 ? "" : s.Substring(space + 1).TrimStart();
         }
 
         static string Unquote(string s)

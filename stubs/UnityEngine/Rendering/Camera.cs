@@ -6,15 +6,10 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         [SerializeField] float m_FieldOfView = 60f;
-        [SerializeField] float m_NearClipPlane = 0.3f;
-        [SerializeField] float m_FarClipPlane = 1000f;
         [SerializeField] Color m_BackgroundColor = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
 
-        public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
-        public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
-        public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
         public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
+        static float aspect { get { return (float)Screen.width / Screen.height; } }
 
         // The first enabled camera on an active object tagged MainCamera.
         public static Camera main

@@ -5,6 +5,5 @@ namespace UnityEngine.UI
 {
     public class GraphicRaycaster : UIBehaviour
     {
-        public bool ignoreReversedGraphics = true;
     }
 }

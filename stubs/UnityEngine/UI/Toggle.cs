@@ -29,15 +29,12 @@ namespace UnityEngine.UI
             }
         }
 
-        public void SetIsOnWithoutNotify(bool value) { m_IsOn = value; }
-
         protected virtual void Awake() { m_Awake = true; }
 
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left) return;
             if (!IsActive() || !IsInteractable()) return;
-            m_Awake = true;
             isOn = !isOn;
         }
     }
