@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 public class MessagesTests : GameTest
@@ -29,10 +27,7 @@ public class MessagesTests : GameTest
         Assert.Contains("[url] market://", Printed);
         Assert.Contains("[sdk] message", Printed);
         Assert.Equal(0, GameData.GetCoin());
-        Run("click Btn_RateOpen", "pause");
-        // The prompt times the absence by the wall clock (DateTime.Now), so the saved leave time is set back.
-        PlayerPrefs.SetString("FiveStartRewardTime", DateTime.Now.AddSeconds(-6).ToString());
-        Run("resume", "wait 0.1");
+        Run("click Btn_RateOpen", "pause", "wait 5.1", "resume", "wait 0.1");
         Assert.Equal(300, GameData.GetCoin());
         Assert.DoesNotContain("Btn_RateOpen", Show());
     }

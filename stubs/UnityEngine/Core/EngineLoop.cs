@@ -34,9 +34,13 @@ namespace UnityEngine
             Input.EndFrame();
         }
 
+        // In the background no frames run.
+        public static bool Paused { get; internal set; }
+
         // The application goes to the background (true) or comes back (false).
         public static void SendApplicationPause(bool paused)
         {
+            Paused = paused;
             Runtime.BroadcastApplication("OnApplicationPause", paused);
             Runtime.BroadcastApplication("OnApplicationFocus", !paused);
         }

@@ -39,6 +39,7 @@ namespace UnityEngine
             Runtime.DestroyAll();
             UnityEngine.SceneManagement.SceneManager.Reset();
             Time.Reset();
+            EngineLoop.Paused = false;
             Input.Reset();
             Random.InitState(0);
             PersistentDataPath = persistentDataPath;

@@ -58,7 +58,9 @@ namespace UnityEngine
                     float seconds;
                     if (a.Count != 2 || !float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) || seconds < 0f)
                         return Error("usage: wait SECONDS");
-                    Frames((int)Math.Round(seconds / kFrame));
+                    // In the background no frames run; the time passes in the world (the game may read the clock).
+                    if (EngineLoop.Paused) System.Threading.Thread.Sleep((int)(seconds * 1000));
+                    else Frames((int)Math.Round(seconds / kFrame));
                     return true;
                 case "show": Show(); return true;
                 case "click": Click(Unquote(rest)); return true;
