@@ -204,10 +204,10 @@ public static partial class WJUtils
         SdkOut.Print("notify", "add", nextDay, thirdDay, fourthDay);
     }
 
-    /// <summary>Reads a file under the StreamingAssets folder shipped next to the program (Assets/StreamingAssets).</summary>
+    /// <summary>Reads a file under Application.streamingAssetsPath.</summary>
     public static string ReadStreamingAssetsFileAllText(string relativePath)
     {
-        return File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Assets", "StreamingAssets", relativePath));
+        return File.ReadAllText(Path.Combine(Application.streamingAssetsPath, relativePath));
     }
 
     /// <summary>The native caches folder (a "Caches" folder under the persistent data path), ending in '/'.</summary>

@@ -11,6 +11,8 @@ namespace UnityEngine
     {
         public static string persistentDataPath { get { return StandIn.PersistentDataPath; } }
 
+        public static string streamingAssetsPath { get { return System.IO.Path.Combine(System.AppContext.BaseDirectory, "Assets", "StreamingAssets"); } }
+
         // The player's `net on|off` sets it.
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
