@@ -68,15 +68,15 @@ public class UIAwardShow : UIWindowBase
     {
         NowAwardSource = source;
         Init(Sp_Diamond, "+" + addCoin, source);
-        // The coin credit and tracking happen 0.5 seconds later in AddCoin, after the popup is
-        // shown.
-        StartCoroutine(AddCoin(addCoin, clickClose));
-        Common.PlaySoundEffect("Common:win");
         if (clickClose)
         {
             SetClickClose();
             Invoke("Close", 5f);
         }
+        // The coin credit and tracking happen 0.5 seconds later in AddCoin, after the popup is
+        // shown.
+        StartCoroutine(AddCoin(addCoin, clickClose));
+        Common.PlaySoundEffect("Common:win");
     }
     /// <summary>
     /// Hides the icon group and offers only Continue.

@@ -45,4 +45,15 @@ public class AwardShowTests : GameTest
         Run("wait 2.1");
         Assert.Null(Window<UIAwardShow>(EUIName.AwardShow));
     }
+
+    [Fact]
+    public void SelfClosingCoinsKeepTheMaskUntilTheyAreCredited()
+    {
+        Boot();
+        UIManager.Instance.OpenWindow<UIAwardShow>(EUIName.AwardShow, w => w.Open(250, UIAwardShow.AwardSource.LoginDiamond, true));
+        Run("click Btn_Mask", "wait 0.5");
+        Assert.Equal(250, GameData.GetCoin());
+        Run("click Btn_Mask");
+        Assert.Null(Window<UIAwardShow>(EUIName.AwardShow));
+    }
 }

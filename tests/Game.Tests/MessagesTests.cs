@@ -39,6 +39,7 @@ public class MessagesTests : GameTest
         Run("click Btn_Share");
         string icon = Path.Combine(DataPath, "_ShareIcon.png");
         Assert.Contains("[share] " + icon + " \"" + string.Format(LocalizationSetting.Instance.GetString("1005"), 0) + "\"", Printed);
+        Assert.DoesNotContain("0", string.Format(LocalizationSetting.Instance.GetString("1005"), 0));
         File.WriteAllBytes(icon, new byte[1]);
         WinLevel();
         Run("click Btn_Share");

@@ -1,11 +1,11 @@
-// Part of the Unity engine stand-in: Random, one seeded generator for the whole run.
+// Part of the Unity engine stand-in: Random, one generator for the whole run, seeded anew at each start.
 using System;
 
 namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random s_Random = new System.Random(0);
+        static System.Random s_Random = new System.Random();
 
         public static void InitState(int seed) { s_Random = new System.Random(seed); }
 

@@ -143,6 +143,8 @@ namespace UnityEngine
                         catch (Exception) { }
                     }
                 }
+                LineRenderer line = c as LineRenderer;
+                for (int i = 0; line != null && i < line.positionCount; i++) parts.Add(line.GetPosition(i).ToString());
                 Out.WriteLine("  " + c.GetType().Name + (b != null && !b.enabled ? " (disabled)" : "") + ":"
                     + (parts.Count > 0 ? " " + string.Join(" ", parts) : ""));
             }

@@ -15,6 +15,11 @@ namespace UnityEngine
 
         static TextWriter Out { get { return StandIn.Out; } }
 
+        // A drag stopped with `hold`, ended by `release`.
+        static List<GameObject> s_HeldTargets;
+        static GameObject s_HeldNamed;
+        static PointerEventData s_HeldData;
+
         // Commands from the file args[0], or standard input, each echoed as "> command"; ends at `quit` or the end.
         public static void Run(string[] args)
         {
@@ -71,6 +76,10 @@ namespace UnityEngine
                     Tap(new Vector2(t[0], t[1]));
                     return true;
                 case "drag": Drag(a); return true;
+                case "release":
+                    if (s_HeldData == null) return Error("no drag is held");
+                    EndDrag(s_HeldTargets, s_HeldNamed, s_HeldData);
+                    return true;
                 case "hit": Contact(a, false); return true;
                 case "trigger": Contact(a, true); return true;
                 case "pause": EngineLoop.SendApplicationPause(true); return true;
@@ -149,11 +158,13 @@ namespace UnityEngine
             Frames(1);
         }
 
-        // drag [NAME] X0 Y0 X1 Y1: down, begin drag, drag steps with a frame after each, end drag, up.
+        // drag [NAME] X0 Y0 X1 Y1 [hold]: down, begin drag, drag steps with a frame after each, then (without hold) end drag, up.
         static void Drag(List<string> a)
         {
+            bool hold = a[a.Count - 1] == "hold";
+            if (hold) a.RemoveAt(a.Count - 1);
             float[] n = Numbers(a, a.Count - 4, 4);
-            if ((a.Count != 5 && a.Count != 6) || n == null) { Error("usage: drag [NAME] X0 Y0 X1 Y1"); return; }
+            if ((a.Count != 5 && a.Count != 6) || n == null) { Error("usage: drag [NAME] X0 Y0 X1 Y1 [hold]"); return; }
             GameObject named = null;
             if (a.Count == 6 && (named = Find(a[1], true)) == null) return;
             List<GameObject> targets = named == null ? PointerTargets() : null;
@@ -171,6 +182,19 @@ namespace UnityEngine
                 Input.SimulateTouch();
                 Frames(1);
             }
+            if (hold)
+            {
+                s_HeldTargets = targets;
+                s_HeldNamed = named;
+                s_HeldData = data;
+            }
+            else EndDrag(targets, named, data);
+        }
+
+        // End drag and pointer up at the drag's last position, then a frame.
+        static void EndDrag(List<GameObject> targets, GameObject named, PointerEventData data)
+        {
+            s_HeldData = null;
             Send(targets, named, data, ExecuteEvents.endDragHandler);
             Send(targets, named, data, ExecuteEvents.pointerUpHandler);
             Frames(1);
