@@ -17,7 +17,7 @@ public class BackgroundManager : MonoBehaviour
 
     public void SetBackground(Sprite sprite)
     {
-        if (showBG != null && showBG.sprite == sprite)
+        if (tweenBg != null && tweenBg.sprite == sprite)
         {
             return;
         }

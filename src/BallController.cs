@@ -77,16 +77,16 @@ public class BallController : MonoBehaviour, IPointerDownHandler, IBeginDragHand
                 // Stored and passed to Shot so that the ball's first bounce follows the previewed
                 // direction.
                 reflectDir = Vector3.Reflect((hit.point - m_Ball.transform.position).normalized, hit.normal).normalized;
-                // Here hit.distance is still the first hit's distance, because the out parameter
-                // is written only after the cast. The two segments together therefore stay within
-                // LineMaxLength.
-                if (Physics.Raycast(centerHit, reflectDir.Value, out hit, GameSetting.LineMaxLength - hit.distance, 1 << LayerMask.NameToLayer("Default")))
+                // The rest of LineMaxLength is kept before the second cast overwrites hit, so the
+                // two segments together stay within LineMaxLength.
+                reflectLength = GameSetting.LineMaxLength - hit.distance;
+                if (Physics.Raycast(centerHit, reflectDir.Value, out hit, reflectLength, 1 << LayerMask.NameToLayer("Default")))
                 {
                     AddLinePoint(hit.point);
                 }
                 else
                 {
-                    AddLinePoint(centerHit + reflectDir.Value * (GameSetting.LineMaxLength - hit.distance));
+                    AddLinePoint(centerHit + reflectDir.Value * reflectLength);
                 }
             }
             else

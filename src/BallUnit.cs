@@ -105,7 +105,7 @@ public class BallUnit : MonoBehaviour
         if (collision.collider.gameObject.layer != (int)GameSetting.Layer.Domino) return;
 
         // Halves the ball's speed on every domino hit, and each hit also pushes that domino along
-        // the horizontal direction of the contact.
+        // the horizontal direction of the contact and tips it over that way.
         m_Rig.velocity *= 0.5f;
 
         Vector3 contactOffset = collision.contacts[0].point - transform.position;
@@ -113,7 +113,7 @@ public class BallUnit : MonoBehaviour
         Vector3 forceAxis = torqueDir * GameSetting.PushForce;
         collision.rigidbody.AddForce(forceAxis, ForceMode.VelocityChange);
 
-        Vector3 torque = Quaternion.FromToRotation(collision.transform.right, Vector3.Cross(contactOffset, Vector3.up)).eulerAngles;
+        Vector3 torque = Vector3.Cross(Vector3.up, contactOffset);
         collision.rigidbody.AddTorque(torque.normalized * GameSetting.PushTorque, ForceMode.VelocityChange);
 
         b_IsCollision = true;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Temporary camera jitter that removes itself once its duration has run out. The camera's position
-/// is left wherever the last jitter put it.
+/// Temporary camera jitter that puts the camera back where it started and removes itself once its
+/// duration has run out.
 /// </summary>
 public class CameraShake : MonoBehaviour
 {
@@ -30,6 +30,7 @@ public class CameraShake : MonoBehaviour
         }
         else
         {
+            transform.localPosition = originalPos;
             Destroy(this);
         }
     }

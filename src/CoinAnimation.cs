@@ -9,9 +9,9 @@ public class CoinAnimation : MonoBehaviour
     public float CircleRange = 100f;
     public void Play(Vector3 startLocal, Vector3 endLocal, Action onEnd)
     {
-        // Reseeds Unity's shared generator from time in hundredths of a second. Coins started
-        // within the same hundredth get the same offset.
-        UnityEngine.Random.InitState((int)(Time.realtimeSinceStartup * 100));
+        // Reseeds Unity's shared generator from time in hundredths of a second and the coin's place
+        // among its siblings, so coins started in the same hundredth get different offsets.
+        UnityEngine.Random.InitState((int)(Time.realtimeSinceStartup * 100) + transform.GetSiblingIndex());
         OnEnd = onEnd;
         // Random start within CircleRange of the given point, so a burst of coins spreads out.
         startLocal += (Vector3)UnityEngine.Random.insideUnitCircle * CircleRange;
@@ -27,9 +27,9 @@ public class CoinAnimation : MonoBehaviour
         yield return new WaitWhile(
             () => {
                 transform.localPosition = Vector3.Lerp(start, end, time / Duration);
-                // Each check advances by the fixed timestep. With a 0.02 step and Duration 0.5 the
-                // flight takes 25 checks.
-                time += Time.fixedDeltaTime;
+                // Each check advances by the frame's unscaled time, so the flight lasts Duration at
+                // any frame rate.
+                time += Time.unscaledDeltaTime;
                 return time < Duration;
             }
         );

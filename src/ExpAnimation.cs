@@ -28,8 +28,8 @@ public class ExpAnimation : MonoBehaviour
         yield return new WaitWhile(
             () => {
                 transform.localPosition = Vector3.Lerp(start, end, time / Duration);
-                // Steps by the fixed timestep per check, e.g. 0.5 / 0.02 gives 25 checks.
-                time += Time.fixedDeltaTime;
+                // Steps by the frame's unscaled time, so the flight lasts Duration at any frame rate.
+                time += Time.unscaledDeltaTime;
                 return time < Duration;
             }
         );

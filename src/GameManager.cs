@@ -102,6 +102,12 @@ public class GameManager : PBase
         // Stays true until SetGameStartState is called, so no result counts during the camera
         // move.
         IsGameOver = true;
+        // A level still in transit takes the old level's place, as MoveToNextLevel would have done.
+        if (m_NowLevel != m_LastLevel)
+        {
+            Destroy(m_LastLevel);
+            m_LastLevel = m_NowLevel;
+        }
 
         m_CurrentLevel = config;
         m_NowLevel = Instantiate(m_CurrentLevel.m_LevelObj);
@@ -338,7 +344,8 @@ public class GameManager : PBase
     {
         b_ShowBanner = true;
         // Repeats every 2 seconds, re-showing the banner if it has been hidden; b_ShowBanner gates
-        // each repeat.
+        // each repeat. The earlier repeat is replaced, so calls do not pile up timers.
+        CancelInvoke("OnBannerShow");
         InvokeRepeating("OnBannerShow", 1, 2);
     }
 

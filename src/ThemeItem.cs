@@ -30,7 +30,7 @@ public class ThemeItem : MonoBehaviour
             else
             {
                 Im_Progess.transform.parent.gameObject.SetActive(true);
-                Im_Progess.fillAmount = (float)ThemeManager.Instance.CurrentProgressValue;
+                Im_Progess.fillAmount = ThemeManager.Instance.CurrentProgressValue / 100f;
                 Label_Progress.text = ThemeManager.Instance.CurrentProgressValue + "%";
             }
         }

@@ -224,8 +224,8 @@ public class UIGameOver : UIWindowBase
     {
         yield return new WaitForSeconds(delay);
         // The loop starts at the first slot not owned before the win. It spawns a particle at
-        // every remaining slot and destroys each one after its main duration.
-        for (int i = m_PreOwnKey; i < Im_Key.Length; i++)
+        // every newly gained key and destroys each one after its main duration.
+        for (int i = m_PreOwnKey; i < Im_Key.Length && i < GameData.GetOwnKey(); i++)
         {
             Im_Key[i].gameObject.SetActive(i < GameData.GetOwnKey());
             ParticleSystem particle = Instantiate<ParticleSystem>(Resources.Load<ParticleSystem>("Particles/yaoshi_ui"), transform);

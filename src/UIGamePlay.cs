@@ -85,6 +85,7 @@ public class UIGamePlay : UIWindowBase {
       if(b_IsLevelInit) return;
 
       b_IsLevelInit = true;
+      m_PlayTime = 0;
       ActiveReplayButton(false);
 
       Root_LevelIndex.SetActive(false);

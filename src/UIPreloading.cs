@@ -43,7 +43,7 @@ public class UIPreloading : UIWindowBase
         // until the object is destroyed.
         yield return new WaitWhile(delegate()
         {
-            duration -= Time.fixedUnscaledDeltaTime;
+            duration -= Time.unscaledDeltaTime;
             if (duration <= 0f)
             {
                 Label_Txt.text = ".".PadRight(count, '.');
@@ -63,7 +63,7 @@ public class UIPreloading : UIWindowBase
         yield return new WaitForEndOfFrame();
         float duration = m_CloseDutation;
         yield return new WaitWhile(() => {
-			duration -= Time.fixedDeltaTime;
+			duration -= Time.unscaledDeltaTime;
 			// The lerp factor reaches 1 once a single unit of duration has elapsed. With
 			// m_CloseDutation = 2 the alpha holds at 1 for the first second, then fades over the
 			// remaining second.

@@ -69,9 +69,7 @@ public class UIWindowBase : MonoBehaviour
         {
             transform.position = Vector3.Lerp(startPos, endPos, 1f - duration / 0.5f);
             transform.localScale = Vector3.one * (duration / 0.5f);
-            // Uses the fixed unscaled step rather than the frame delta, so the speed follows the
-            // fixed timestep, not the frame rate.
-            duration -= Time.fixedUnscaledDeltaTime;
+            duration -= Time.unscaledDeltaTime;
             return duration > 0;
         });
         Close();

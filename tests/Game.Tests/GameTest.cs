@@ -74,7 +74,7 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected void WinLevel()
     {
-        Run("tap 540 600", "wait 0.5", "drag 540 500 540 300", "wait 0.2");
+        Run("tap 540 600", "wait 0.5", "drag 540 500 540 300", "wait 0.1");
         int count = GameManager.Instance.m_CurrentLevel.m_LevelObj.transform.Find("Domino").childCount;
         Run("hit PlayerBall Domino1");
         for (int i = 1; i < count; i++)

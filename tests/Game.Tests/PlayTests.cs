@@ -61,10 +61,40 @@ public class PlayTests : GameTest
         Boot();
         GameData.SetLevelIndex(2);
         Boot();
-        Run("tap 540 600", "wait 0.5", "drag 540 500 540 300", "hit Domino1 Bomb", "wait 0.1");
+        Run("tap 540 600", "wait 0.5");
+        Vector3 cameraPos = Camera.main.transform.localPosition;
+        Run("drag 540 500 540 300", "hit Domino1 Bomb", "wait 0.1");
         Assert.NotNull(Camera.main.GetComponent<CameraShake>());
         Assert.NotEqual(Vector3.zero, GameObject.Find("Domino1").GetComponent<Rigidbody>().velocity);
         Assert.Contains("[sound] effect boom", Printed);
+        Run("wait 1");
+        Assert.Null(Camera.main.GetComponent<CameraShake>());
+        Assert.Equal(cameraPos, Camera.main.transform.localPosition);
+    }
+
+    [Fact]
+    public void BallTipsAnAngledDominoTheWayItIsPushed()
+    {
+        Boot();
+        GameData.SetLevelIndex(2);
+        Boot();
+        Run("tap 540 600", "wait 0.5", "drag 540 500 540 300", "wait 0.1", "hit PlayerBall Domino1", "wait 0.02");
+        Vector3 spin = GameObject.Find("Domino1").GetComponent<Rigidbody>().angularVelocity;
+        Assert.Equal(0f, spin.y, 3);
+        Assert.True(spin.x > 9f && spin.z > 0f);
+    }
+
+    [Fact]
+    public void ANewLevelDuringTheCameraSlideReplacesTheOneInTransit()
+    {
+        Boot();
+        GameManager.Instance.StartLevel(LevelSetting.Instance.GetLevelByIndex(1));
+        Run("wait 0.1");
+        GameManager.Instance.StartLevel(LevelSetting.Instance.GetLevelByIndex(2));
+        Run("wait 3");
+        Assert.Null(GameObject.Find("Level_1(Clone)"));
+        Assert.Null(GameObject.Find("Level_2(Clone)"));
+        Assert.NotNull(GameObject.Find("Level_3(Clone)"));
     }
 
     [Fact]

@@ -40,7 +40,7 @@ public class ResultTests : GameTest
         GameData.SetLevelIndex(3);
         GameData.SetLoginAwardGet(true);
         Boot();
-        Run("tap 540 600", "wait 0.5", "drag 540 500 540 300", "wait 0.2", "hit PlayerBall Domino1");
+        Run("tap 540 600", "wait 0.5", "drag 540 500 540 300", "wait 0.1", "hit PlayerBall Domino1");
         for (int i = 1; i <= 8; i++) Run("trigger Domino1 Diamond" + i);
         Run("hit Domino1 Domino2", "wait 0.2", "hit Domino2 Domino3", "wait 5");
         Assert.Contains("Btn_MoreDiamond/Label_MoreDiamond \"+280\"", Show());

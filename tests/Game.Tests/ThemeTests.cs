@@ -28,6 +28,28 @@ public class ThemeTests : GameTest
     }
 
     [Fact]
+    public void LockedThemeShowsProgressAsAFractionAndTheLastBackgroundWins()
+    {
+        Boot();
+        ThemeManager.Instance.AddProgress(60);
+        UIManager.Instance.OpenWindow<UITheme>(EUIName.Theme);
+        Run("wait 1");
+        ThemeItem[] items = Window<UITheme>(EUIName.Theme).Root_Grid.GetComponentsInChildren<ThemeItem>();
+        Assert.Equal(0.6f, Array.Find(items, x => x.Index == ThemeManager.Instance.CurrentProgressIndex).Im_Progess.fillAmount, 3);
+        GameData.SetThemeUse("Theme_Forest");
+        GameManager.Instance.UpdateTheme();
+        Run("wait 1");
+        GameData.SetThemeUse("Theme_Desert");
+        GameManager.Instance.UpdateTheme();
+        Run("wait 0.1");
+        GameData.SetThemeUse("Theme_Forest");
+        GameManager.Instance.UpdateTheme();
+        Run("wait 1");
+        Assert.Contains("Theme_Forest", BackgroundManager.Instance.m_BG[0].sprite.name);
+        Assert.False(BackgroundManager.Instance.m_BG[1].enabled);
+    }
+
+    [Fact]
     public void ProgressWrapsAtFullAndStopsPastTheLastTheme()
     {
         Boot();
