@@ -227,7 +227,7 @@ public class UIGameOver : UIWindowBase
         // every newly gained key and destroys each one after its main duration.
         for (int i = m_PreOwnKey; i < Im_Key.Length && i < GameData.GetOwnKey(); i++)
         {
-            Im_Key[i].gameObject.SetActive(i < GameData.GetOwnKey());
+            Im_Key[i].gameObject.SetActive(true);
             ParticleSystem particle = Instantiate<ParticleSystem>(Resources.Load<ParticleSystem>("Particles/yaoshi_ui"), transform);
             particle.transform.position = Im_Key[i].transform.position;
             Destroy(particle.gameObject, particle.main.duration);
