@@ -41,12 +41,12 @@ public class BallUnit : MonoBehaviour
 
         if (m_Renderer != null)
             Destroy(m_Renderer.transform.parent.gameObject);
-        GameObject obj = Instantiate(SkinSetting.Instance.GetSkinData(skinKey).Prefab, transform);
-        obj.transform.localPosition = Vector3.zero;
+        GameObject skinModel = Instantiate(SkinSetting.Instance.GetSkinData(skinKey).Prefab, transform);
+        skinModel.transform.localPosition = Vector3.zero;
 
         m_Rig = GetComponent<Rigidbody>();
-        m_Trail = obj.GetComponentInChildren<TrailRenderer>();
-        m_Renderer = obj.GetComponentInChildren<MeshRenderer>();
+        m_Trail = skinModel.GetComponentInChildren<TrailRenderer>();
+        m_Renderer = skinModel.GetComponentInChildren<MeshRenderer>();
         if (m_Trail != null) m_Trail.gameObject.SetActive(false);
 
         defaultPos = transform.position;
@@ -109,9 +109,9 @@ public class BallUnit : MonoBehaviour
         m_Rig.velocity *= 0.5f;
 
         Vector3 contactOffset = collision.contacts[0].point - transform.position;
-        Vector3 torqueDir = Vector3.ProjectOnPlane((collision.contacts[0].point - transform.position), Vector3.up).normalized;
-        Vector3 forceAxis = torqueDir * GameSetting.PushForce;
-        collision.rigidbody.AddForce(forceAxis, ForceMode.VelocityChange);
+        Vector3 pushDir = Vector3.ProjectOnPlane(collision.contacts[0].point - transform.position, Vector3.up).normalized;
+        Vector3 pushForce = pushDir * GameSetting.PushForce;
+        collision.rigidbody.AddForce(pushForce, ForceMode.VelocityChange);
 
         Vector3 torque = Vector3.Cross(Vector3.up, contactOffset);
         collision.rigidbody.AddTorque(torque.normalized * GameSetting.PushTorque, ForceMode.VelocityChange);

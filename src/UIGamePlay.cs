@@ -78,7 +78,7 @@ public class UIGamePlay : UIWindowBase {
       m_PlayTime += Time.deltaTime;
    }
 
-   void OnLevelStart(GameObject obj)
+   void OnLevelStart(GameObject levelObject)
    {
       // Guards against a second start event re-counting play times before the level has ended or
       // been reset.

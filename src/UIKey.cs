@@ -103,14 +103,14 @@ public class UIKey : UIWindowBase
       {
          List_Award.Add(m_BestAward);
          m_BestAward = null;
-         int a = TUtility.GetRandomAwardByWeight(List_Award.ToArray());
-         award = List_Award[a];
+         int awardIndex = TUtility.GetRandomAwardByWeight(List_Award.ToArray());
+         award = List_Award[awardIndex];
          List_Award.Remove(award);
       }
       else
       {
-         int a = TUtility.GetRandomAwardByWeight(List_Award.ToArray());
-         award = List_Award[a];
+         int awardIndex = TUtility.GetRandomAwardByWeight(List_Award.ToArray());
+         award = List_Award[awardIndex];
          List_Award.Remove(award);
       }
       // The key is spent before the open animation, but buttons are refreshed only after the

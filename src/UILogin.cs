@@ -56,11 +56,11 @@ public class UILogin : UIWindowBase
         Debug.Log("UILoing_0-1");
         // The stored index wraps around the award table, so with 7 awards a stored 9 shows day 3
         // (index 2). The check below can never fire after the modulo.
-        int num = GameData.GetLoginAwardIndex() % AwardSetting.Instance.LoginAward.Length;
+        int dayIndex = GameData.GetLoginAwardIndex() % AwardSetting.Instance.LoginAward.Length;
         Debug.Log("UILoing_0-2");
         // One-based day number, used for the day label and every tracking event.
-        m_CurrentLoginAwardIndex = num + 1;
-        if (num >= AwardSetting.Instance.LoginAward.Length)
+        m_CurrentLoginAwardIndex = dayIndex + 1;
+        if (dayIndex >= AwardSetting.Instance.LoginAward.Length)
         {
             Close();
             return;
@@ -69,20 +69,20 @@ public class UILogin : UIWindowBase
         m_Info = UIManager.CreatPlayerInfoItem(Root_PlayerInfo);
         m_Info.Init(UIShop.GotoIAPSource.None);
         Debug.Log("UILoing_1");
-        Label_Day.text = string.Format(LocalizationSetting.Instance.GetString("2028"), num + 1);
+        Label_Day.text = string.Format(LocalizationSetting.Instance.GetString("2028"), dayIndex + 1);
         for (int i = 0; i < AwardSetting.Instance.LoginAward.Length; i++)
         {
             LoginItem loginItem = UnityEngine.Object.Instantiate(Obj_Item, Root_Grid);
             loginItem.Init(i, AwardSetting.Instance.LoginAward[i], (float)i * 0.07f);
             // Days before today are masked as already claimed. Today's item is masked later, when
             // SetCurrentItem moves past it.
-            if (i < num)
+            if (i < dayIndex)
             {
                 loginItem.Im_Mask.gameObject.SetActive(true);
             }
             List_Item.Add(loginItem);
         }
-        SetCurrentItem(List_Item[num]);
+        SetCurrentItem(List_Item[dayIndex]);
         Debug.Log("UILoing_2");
         Btn_Double.gameObject.SetActive(false);
         Btn_Get.gameObject.SetActive(false);
@@ -198,11 +198,11 @@ public class UILogin : UIWindowBase
                     }
                     // Makes the chest view square by matching its width to its height.
                     RI_Chest.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, RI_Chest.rectTransform.rect.height);
-                    Animation componentInChildren = m_Chest.GetComponentInChildren<Animation>();
-                    componentInChildren.Play();
+                    Animation chestAnimation = m_Chest.GetComponentInChildren<Animation>();
+                    chestAnimation.Play();
                     // The award is shown only after the open animation, using the clip length as
                     // the delay.
-                    Invoke("ShowChestToGetAward", componentInChildren.clip.length);
+                    Invoke("ShowChestToGetAward", chestAnimation.clip.length);
                 }
                 else
                 {
@@ -289,13 +289,13 @@ public class UILogin : UIWindowBase
     {
         // m_Info is never hidden in this class, so this only undoes hiding done elsewhere.
         m_Info.gameObject.SetActive(true);
-        int num = m_CurrentItem.Index + 1;
-        if (num >= AwardSetting.Instance.LoginAward.Length)
+        int nextIndex = m_CurrentItem.Index + 1;
+        if (nextIndex >= AwardSetting.Instance.LoginAward.Length)
         {
             Close();
             return;
         }
-        SetCurrentItem(List_Item[num]);
+        SetCurrentItem(List_Item[nextIndex]);
         ShowBottomButton();
     }
 

@@ -48,8 +48,8 @@ public class UIManager : MonoBehaviour
 
         // Screen diagonal in inches; 7 or more counts as a tablet. A dpi of zero yields infinity
         // and so a tablet.
-        float fa = Mathf.Sqrt(Screen.width * Screen.width + Screen.height * Screen.height) / Screen.dpi;
-        if (fa >= 7)
+        float diagonalInches = Mathf.Sqrt(Screen.width * Screen.width + Screen.height * Screen.height) / Screen.dpi;
+        if (diagonalInches >= 7)
         {
             IsPad = true;
         }
@@ -89,9 +89,9 @@ public class UIManager : MonoBehaviour
 
     private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        var _s = SceneManager.GetActiveScene();
+        var activeScene = SceneManager.GetActiveScene();
 
-        switch (_s.buildIndex)
+        switch (activeScene.buildIndex)
         {
             case (int)EScene.Preload:
                 {
@@ -264,9 +264,9 @@ public class UIManager : MonoBehaviour
         // The share image is written once to persistent storage and reused later.
         if (!System.IO.File.Exists(path))
         {
-            var sp = Resources.Load<Texture2D>("ShareIcon");
-            System.IO.File.WriteAllBytes(path, sp.EncodeToPNG());
-            Resources.UnloadAsset(sp);
+            var shareIcon = Resources.Load<Texture2D>("ShareIcon");
+            System.IO.File.WriteAllBytes(path, shareIcon.EncodeToPNG());
+            Resources.UnloadAsset(shareIcon);
         }
         NCUtils.ShareMore(string.Format(LocalizationSetting.Instance.GetString("1005"), 0), "market://details?id=com.solnedor.rollingdomino.mz", path);
     }

@@ -50,8 +50,8 @@ public class UIMessageBox : UIWindowBase
     /// </summary>
     public static void CreatFloat(string infoTxt)
     {
-        UIMessageBox uIMessageBox = UIManager.Instance.GetOpenWindow<UIMessageBox>(EUIName.MessageBox);
-        if (uIMessageBox == null)
+        UIMessageBox openBox = UIManager.Instance.GetOpenWindow<UIMessageBox>(EUIName.MessageBox);
+        if (openBox == null)
         {
             UIManager.Instance.OpenWindow<UIMessageBox>(EUIName.MessageBox, delegate(UIMessageBox winfloat)
             {
@@ -60,7 +60,7 @@ public class UIMessageBox : UIWindowBase
         }
         else
         {
-            uIMessageBox.OpenFloat(infoTxt);
+            openBox.OpenFloat(infoTxt);
         }
     }
 

@@ -121,10 +121,10 @@ public class UISetting : UIWindowBase
     public void ButtonEvent_GM_ABTest()
     {
         int length = System.Enum.GetValues(typeof(GameData.GameModeType)).Length;
-        int now = (int)(GameData.ABGameType) + 1;
-        if (now >= length)
-            now = 0;
-        GameData.SetTestModeABType((GameData.GameModeType)now);
+        int next = (int)GameData.ABGameType + 1;
+        if (next >= length)
+            next = 0;
+        GameData.SetTestModeABType((GameData.GameModeType)next);
 
         Label_GM_ABTest.text = GameData.Version_ABTest + "-" + GameData.ABGameType;
     }

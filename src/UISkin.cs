@@ -82,9 +82,9 @@ public class UISkin : UIWindowBase
             }
             if (defaultPageIndex < 0 && page.gameObject.activeSelf)
             {
-                foreach (SkinConfig item2 in SkinSetting.Instance.pages[i].skins)
+                foreach (SkinConfig skinConfig in SkinSetting.Instance.pages[i].skins)
                 {
-                    if (item2.Key == GameData.GetSkinUse())
+                    if (skinConfig.Key == GameData.GetSkinUse())
                     {
                         defaultPageIndex = realPageIndex - 1;
                         break;

@@ -123,13 +123,13 @@ public class FiveStarRate : MonoBehaviour
 
         string timestr = PlayerPrefs.GetString(RATE_TIME_KEY, string.Empty);
 
-        DateTime dateC;
+        DateTime leaveTime;
 
-        bool res = System.DateTime.TryParse(timestr, out dateC);
+        bool res = System.DateTime.TryParse(timestr, out leaveTime);
         Debug.Log("OnWillEnterForeground===" + System.DateTime.Now.ToString());
         if (res)
         {
-            double totalSecond = (System.DateTime.Now - dateC).TotalSeconds;
+            double totalSecond = (System.DateTime.Now - leaveTime).TotalSeconds;
 
             // Example: left at 12:00:00, back at 12:00:07 gives 7 s ≥ 5, which pays out; back at
             // 12:00:03 shows the failure message instead.
