@@ -75,7 +75,7 @@ public class AdsManager : MonoBehaviour
 
         if (GameSetting.AppPlatform != PlatformVersion.International)
         {
-            // Platforms other than Normal get a 20 second interstitial cooldown instead of 10.
+            // Platforms other than International get a 20 second interstitial cooldown instead of 10.
             ADS_CD_INSERT = 20;
         }
     }

@@ -65,9 +65,9 @@ public class BallController : MonoBehaviour, IPointerDownHandler, IBeginDragHand
         LinePoint.Add(m_Ball.transform.position);
         // Layer 0 (Default) and the domino layer are both tested. Only Default hits get a
         // reflected second segment.
-        if (Physics.Raycast(m_Ball.transform.position, shotDir, out hit, dragLength, 1 | 1 << (int)GameSetting.Layer.Domino))
+        if (Physics.Raycast(m_Ball.transform.position, shotDir, out hit, dragLength, 1 << (int)GameSetting.Layer.Default | 1 << (int)GameSetting.Layer.Domino))
         {
-            if (hit.collider.gameObject.layer == 0)
+            if (hit.collider.gameObject.layer == (int)GameSetting.Layer.Default)
             {
                 float ballRadius = m_Ball.transform.localScale.x / 2;
                 // Moves the hit back by the ball radius so the bend sits where the ball's centre

@@ -97,7 +97,7 @@ public class BallUnit : MonoBehaviour
         }
         // The first contact with a Default-layer collider is forced to leave along the aimed
         // reflection. This makes the bounce match the preview regardless of the physics result.
-        if (collisionCount == 1 && collision.collider.gameObject.layer == 0 && firstReflectDir != null)
+        if (collisionCount == 1 && collision.collider.gameObject.layer == (int)GameSetting.Layer.Default && firstReflectDir != null)
         {
             m_Rig.velocity = m_Rig.velocity.magnitude * firstReflectDir.Value;
         }
@@ -167,7 +167,7 @@ public class BallUnit : MonoBehaviour
             for (int i = 0; i < List_Mat.Count; i++)
                 List_Mat[i].SetColor("_Color", Color.Lerp(startColor[i], endColor[i], duration));
             duration += Time.deltaTime;
-            // Fades alpha from 0 to 1 over about one second. The transparent shader must be set
+            // Fades alpha to 0 over about one second. The transparent shader must be set
             // first, or the alpha change would not show.
             return (duration < 1);
         });

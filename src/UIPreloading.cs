@@ -23,7 +23,7 @@ public class UIPreloading : UIWindowBase
     private void Start()
     {
         // A synchronous load of scene 1 runs before the dot animation starts.
-        SceneManager.LoadScene(1);
+        SceneManager.LoadScene((int)EScene.Game);
         StartCoroutine(PreLoad());
     }
 
