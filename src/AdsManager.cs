@@ -54,7 +54,7 @@ public class AdsManager : MonoBehaviour
     public static float Time_Last_InsertAds;
 
     #region 奖励视频控制
-    private static AdsManager.ERewardVideoType m_RewardVideoType;
+    private static ERewardVideoType m_RewardVideoType;
     private static System.Action RewardStartHandle;
     private static System.Action<bool> RewardCloseHandle;
     #endregion
@@ -223,7 +223,7 @@ public class AdsManager : MonoBehaviour
         // Banner clicks are tracked with a fixed placement of 1.
         if (action == 1)
         {
-            RenveVanHelper.TrackADS(EAdsType.banner.ToString(), (int)EActionType.Click, (int)1);
+            RenveVanHelper.TrackADS(EAdsType.banner.ToString(), (int)EActionType.Click, 1);
             EventTrackingHelper.TrackEvent("click banner");
         }
         else if (action == 2)

@@ -24,7 +24,7 @@ public class ButtonOnOff : MonoBehaviour
     /// </summary>
     public void SetDefaultState(bool on)
     {
-        this.IsOn = on;
+        IsOn = on;
         m_Animation.Play(IsOn ? KEY_OFF : KEY_ON);
         m_Animation.Sample();
         m_Animation.Stop();

@@ -17,7 +17,7 @@ public class CoinAnimation : MonoBehaviour
         startLocal += (Vector3)UnityEngine.Random.insideUnitCircle * CircleRange;
         startLocal.z = 0f;
         endLocal.z = 0f;
-        this.transform.localPosition = startLocal;
+        transform.localPosition = startLocal;
 
         StartCoroutine(_Motion(startLocal, endLocal));
     }
@@ -39,6 +39,6 @@ public class CoinAnimation : MonoBehaviour
         {
             OnEnd();
         }
-        GameObject.Destroy(this.gameObject);
+        GameObject.Destroy(gameObject);
     }
 }

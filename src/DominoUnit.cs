@@ -112,10 +112,10 @@ public class DominoUnit : MonoBehaviour
                                box.size.z * box.transform.lossyScale.z);
         }
     }
-    public float Height { get { return this.Dimensions.y; } }
-    public float Width { get { return this.Dimensions.x; } }
-    public float Thickness { get { return this.Dimensions.z; } }
-    public float HalfHeight { get { return this.Height / 2.0f; } }
-    public float HalfWidth { get { return this.Width / 2.0f; } }
-    public float HalfThickness { get { return this.Thickness / 2.0f; } }
+    public float Height { get { return Dimensions.y; } }
+    public float Width { get { return Dimensions.x; } }
+    public float Thickness { get { return Dimensions.z; } }
+    public float HalfHeight { get { return Height / 2.0f; } }
+    public float HalfWidth { get { return Width / 2.0f; } }
+    public float HalfThickness { get { return Thickness / 2.0f; } }
 }

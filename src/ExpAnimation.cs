@@ -18,7 +18,7 @@ public class ExpAnimation : MonoBehaviour
         OnEnd = onEnd;
         startLocal.z = 0f;
         endLocal.z = 0f;
-        this.transform.localPosition = startLocal;
+        transform.localPosition = startLocal;
 
         StartCoroutine(_Motion(startLocal, endLocal));
     }
@@ -39,6 +39,6 @@ public class ExpAnimation : MonoBehaviour
             OnEnd();
         }
         // Destroyed after the callback, so each instance plays once.
-        GameObject.Destroy(this.gameObject);
+        GameObject.Destroy(gameObject);
     }
 }

@@ -114,7 +114,7 @@ public class GameData
     {
         // The default name depends on the configured language. It is used only while no name has
         // been saved.
-        SystemLanguage language = IScriptableObjectReader<SettingReader, SettingAsset>.ScriptableObject.Language;
+        SystemLanguage language = SettingReader.ScriptableObject.Language;
         return PlayerPrefs.GetString(KEY_PLAYER_NAME, (language == SystemLanguage.Chinese || language == SystemLanguage.ChineseSimplified) ? "玩家" : "Player"); 
     }
 
@@ -455,8 +455,7 @@ public class GameData
         // Days is the whole number of 24-hour periods counted from local midnight of the first
         // login. Each retention event fires at most once, and only if the app checks on exactly
         // that day. A day that is missed is never reported.
-        TimeSpan span = DateTime.Now - login;
-        int days = span.Days;
+        int days = (DateTime.Now - login).Days;
         if (days == 1 && PlayerPrefs.GetInt("D1_retained", 0) == 0)
         {
             PlayerPrefs.SetInt("D1_retained", 1);

@@ -99,7 +99,7 @@ public class SkinManager : MonoBehaviour
     {
         // Free skins are never stored, so they are added on top of the stored count.
         if (m_SkinOwn == null) return GetSkinFreeNum();
-        return (m_SkinOwn.Dic_Skin.Count + GetSkinFreeNum());
+        return m_SkinOwn.Dic_Skin.Count + GetSkinFreeNum();
     }
 
     public bool CheckOwnSkin(SkinConfig data)

@@ -167,12 +167,12 @@ public class UIGameOver : UIWindowBase
                 // Width is set equal to height, making the chest view square whatever the layout
                 // height is.
                 RI_Chest.rectTransform.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, RI_Chest.rectTransform.rect.height);
-                RenveVanHelper.Track("buttonPopup", 0, ((int)WinType.OpenChest));
+                RenveVanHelper.Track("buttonPopup", 0, (int)WinType.OpenChest);
             }
             else if(showType == WinType.Turntable)
             {
                 Btn_Turntable.gameObject.SetActive(true);
-                RenveVanHelper.Track("buttonPopup", 0, ((int)WinType.Turntable));
+                RenveVanHelper.Track("buttonPopup", 0, (int)WinType.Turntable);
             }
 
             //如果是刚通关第一关，弹出推送授权界面
@@ -408,7 +408,7 @@ public class UIGameOver : UIWindowBase
         // plays the button feedback.
         if (m_Chest != null)
         {
-            RenveVanHelper.Track("buttonPopup", 1, ((int)WinType.OpenChest));
+            RenveVanHelper.Track("buttonPopup", 1, (int)WinType.OpenChest);
             AdsManager.ShowRewardAds(AdsManager.ERewardVideoType.OverOpenChest, null,
                 (success) =>
                 {
@@ -416,10 +416,10 @@ public class UIGameOver : UIWindowBase
                     {
                         // All window content is hidden so only the chest animation is visible
                         // while it plays.
-                        Root_Win.gameObject.SetActive(false);
-                        Root_Lose.gameObject.SetActive(false);
-                        Root_Top.gameObject.SetActive(false);
-                        Root_Bottom.gameObject.SetActive(false);
+                        Root_Win.SetActive(false);
+                        Root_Lose.SetActive(false);
+                        Root_Top.SetActive(false);
+                        Root_Bottom.SetActive(false);
                         Animation anim = m_Chest.GetComponentInChildren<Animation>();
                         anim.Play();
                         // Invoke looks the method up by name, so renaming OpenChest breaks this
@@ -434,7 +434,7 @@ public class UIGameOver : UIWindowBase
     }
     public void ButtonEvent_Turntable()
     {
-        RenveVanHelper.Track("buttonPopup", 1, ((int)WinType.Turntable));
+        RenveVanHelper.Track("buttonPopup", 1, (int)WinType.Turntable);
         AdsManager.ShowRewardAds(AdsManager.ERewardVideoType.OverTurntable, null,
             (success) =>
             {

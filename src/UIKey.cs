@@ -150,7 +150,7 @@ public class UIKey : UIWindowBase
          {
             // With no rewards left, only OK shows; with rewards but no keys, the player chooses
             // between the ad and leaving.
-            Im_NowKey[i].gameObject.SetActive((ownKey != null && i < ownKey));
+            Im_NowKey[i].gameObject.SetActive(i < ownKey);
          }
       }
       if (updateBtn)

@@ -73,7 +73,7 @@ public class UILogin : UIWindowBase
         for (int i = 0; i < AwardSetting.Instance.LoginAward.Length; i++)
         {
             LoginItem loginItem = UnityEngine.Object.Instantiate(Obj_Item, Root_Grid);
-            loginItem.Init(i, AwardSetting.Instance.LoginAward[i], (float)i * 0.07f);
+            loginItem.Init(i, AwardSetting.Instance.LoginAward[i], i * 0.07f);
             // Days before today are masked as already claimed. Today's item is masked later, when
             // SetCurrentItem moves past it.
             if (i < dayIndex)
@@ -92,7 +92,7 @@ public class UILogin : UIWindowBase
         Debug.Log("UILoing_3");
         // Buttons stay hidden until the staggered item animation ends. Each item is delayed by i *
         // 0.07 s, so with 7 items that is 0.49 s.
-        Invoke("ShowBottomButton", (float)AwardSetting.Instance.LoginAward.Length * 0.07f);
+        Invoke("ShowBottomButton", AwardSetting.Instance.LoginAward.Length * 0.07f);
         RenveVanHelper.Track("dailyReward", 0, m_CurrentLoginAwardIndex, m_GetTotalDiamond, m_GetSkin);
     }
 
@@ -208,7 +208,7 @@ public class UILogin : UIWindowBase
                 {
                     UIManager.Instance.OpenWindow<UIAwardShow>(EUIName.AwardShow, delegate(UIAwardShow win)
                     {
-                        int value = m_CurrentItem.m_Config.Value * ((!isDouble) ? 1 : 2);
+                        int value = m_CurrentItem.m_Config.Value * (isDouble ? 2 : 1);
                         win.Open(value, UIAwardShow.AwardSource.LoginDiamond, true);
                         if (m_GetAwardCount >= 2)
                         {
@@ -227,7 +227,7 @@ public class UILogin : UIWindowBase
                     });
                 }
                 // Recorded at once for tracking, even though the chest path shows the award later.
-                m_GetTotalDiamond = m_CurrentItem.m_Config.Value * ((!isDouble) ? 1 : 2);
+                m_GetTotalDiamond = m_CurrentItem.m_Config.Value * (isDouble ? 2 : 1);
                 break;
             case EAwarType.Skin:
                 UIManager.Instance.OpenWindow<UIAwardShow>(EUIName.AwardShow, delegate(UIAwardShow win)

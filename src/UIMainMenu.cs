@@ -122,7 +122,7 @@ public class UIMainMenu : UIWindowBase
         Im_Logo.gameObject.SetActive(IsShowLogo);
         Label_Level.gameObject.SetActive(!IsShowLogo);
         Root_LevelIndex.SetActive(false);
-        WJUtils.FindGameObjectByNameInAllChildren(base.gameObject, "Btn_GameCenter").SetActive(false);
+        WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Btn_GameCenter").SetActive(false);
         Btn_OppoMore.gameObject.SetActive(false);
     }
 

@@ -151,7 +151,7 @@ public class UIManager : MonoBehaviour
     {
         // The prefab path and the object name both come from the enum name; GetOpenWindow and
         // CheckTopWindow rely on that name.
-        var win = (UIWindowBase)Instantiate(Resources.Load<UIWindowBase>("UI/" + name.ToString()), m_RootWindow);
+        var win = Instantiate(Resources.Load<UIWindowBase>("UI/" + name.ToString()), m_RootWindow);
         win.name = name.ToString();
         win.transform.localPosition = Vector3.zero;
         // Last sibling draws on top within the root; the list order mirrors open order, with the

@@ -20,8 +20,7 @@ public class UISetting : UIWindowBase
     #endregion
     private void Start()
     {
-        bool on = true;
-        on = PlayerPrefs.GetInt("isSound2DMuteSoundEffect", 0) == 0;
+        bool on = PlayerPrefs.GetInt("isSound2DMuteSoundEffect", 0) == 0;
         Btn_Sound.SetDefaultState(on);
         Btn_Sound.OnChangeState = OnChangeSound;
         on = PlayerPrefs.GetInt("isSound2DMuteBackground", 0) == 0;
@@ -36,7 +35,7 @@ public class UISetting : UIWindowBase
         Label_GM_ABTest.text = GameData.Version_ABTest + "-" + GameData.ABGameType;
         Label_GM_Level.text = "Level: " + (GameManager.Instance.m_CurrentLevel.Index + 1);
 #if !UNITY_IOS
-        GameObject restoreButton = WJUtils.FindGameObjectByNameInAllChildren(this.gameObject, "Btn_Restore");
+        GameObject restoreButton = WJUtils.FindGameObjectByNameInAllChildren(gameObject, "Btn_Restore");
         if (restoreButton != null)
         {
             restoreButton.SetActive(false);

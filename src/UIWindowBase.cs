@@ -22,7 +22,7 @@ public class UIWindowBase : MonoBehaviour
 
     protected virtual void Awake()
     {
-        this.m_Canvas.overrideSorting = true;
+        m_Canvas.overrideSorting = true;
         // Windows without a fixed depth sort 10 above the current top, or at 50 when none exists;
         // this runs during Instantiate, before OpenWindow adds the window to the list.
         int _depth = UIManager.Instance != null ? UIManager.Instance.GetCurrentWindowDepth() : 0;

@@ -49,7 +49,7 @@ namespace UI.Localization
         {
             // Every Chinese variant maps to Chinese and every other language to English, whatever
             // other fields exist.
-            switch (TORVILOR.IScriptableObjectReader<TORVILOR.SettingReader, TORVILOR.SettingAsset>.ScriptableObject.Language)
+            switch (TORVILOR.SettingReader.ScriptableObject.Language)
             {
                 case SystemLanguage.Chinese:
                 case SystemLanguage.ChineseSimplified:

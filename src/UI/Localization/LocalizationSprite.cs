@@ -33,7 +33,7 @@ namespace UI.Localization
         {
             // Any Chinese variant uses the Chinese sprite; all other languages use the English
             // one.
-            switch (TORVILOR.IScriptableObjectReader<TORVILOR.SettingReader, TORVILOR.SettingAsset>.ScriptableObject.Language)
+            switch (TORVILOR.SettingReader.ScriptableObject.Language)
             {
                 case SystemLanguage.Chinese:
                 case SystemLanguage.ChineseSimplified:

@@ -139,7 +139,7 @@ public class FiveStarRate : MonoBehaviour
                 PlayerPrefs.SetInt(RATE_KEY, 1);
                 //奖励,
                 OnFinishRate();
-                Destroy(this.gameObject);
+                Destroy(gameObject);
                 Debug.Log("===> Reward 5 star rate");
             }
             else
