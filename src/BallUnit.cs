@@ -109,7 +109,7 @@ public class BallUnit : MonoBehaviour
         m_Rig.velocity *= 0.5f;
 
         Vector3 contactOffset = collision.contacts[0].point - transform.position;
-        Vector3 pushDir = Vector3.ProjectOnPlane(collision.contacts[0].point - transform.position, Vector3.up).normalized;
+        Vector3 pushDir = Vector3.ProjectOnPlane(contactOffset, Vector3.up).normalized;
         Vector3 pushForce = pushDir * GameSetting.PushForce;
         collision.rigidbody.AddForce(pushForce, ForceMode.VelocityChange);
 
